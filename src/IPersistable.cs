@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IPersistable {
+	void Save();
+	void Load();
+}

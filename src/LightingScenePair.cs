@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public struct LightingScenePair {
+	public LightingType lighting;
+	public string sceneName;
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public enum LightingType {
+	Sunny,
+	DarkBlue,
+	ThunderStorm,
+	SunnySunset,
+	Volcano,
+	Icy,
+	DanceFloor,
+	Ocean,
+	Mars
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public enum SegmentID {
+	/// <summary>
+	/// Numbering starts at 1 and Start_Segment sits apart at 100. No member is 0.
+	/// </summary>
+	Bridge = 1,
+	Segment_1x1,
+	Segment_2x1,
+	Segment_2x2,
+	Segment_3x1,
+	Segment_Bonus,
+	Start_Segment = 100
+}

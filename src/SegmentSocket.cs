@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SegmentSocket : MonoBehaviour {
+
+	public SegmentSocketType type;
+}
