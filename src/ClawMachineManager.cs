@@ -12,7 +12,7 @@ public class ClawMachineManager : MonoSingleton<ClawMachineManager> {
 			list = CollectionManager.Instance.CommonCollection;
 		}
 
-		list.RemoveAll(u=>u.unlockRequirement != UnlockRequirement.GambleOrPayToUnlock);
+		list = list.FindAll(u=>u.unlockRequirement == UnlockRequirement.GambleOrPayToUnlock);
 
 		return list.PickRandom();
 	}

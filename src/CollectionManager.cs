@@ -179,13 +179,13 @@ public class CollectionManager : MonoSingleton<CollectionManager>, IPersistable
         switch (method)
         {
             case UnlockMethod.Gambled:
-                if (unlockable.unlockRequirement == UnlockRequirement.GambleToUnlock)
+                if (unlockable.unlockRequirement == UnlockRequirement.GambleOrPayToUnlock)
                 {
                     result = unlockable.Unlock(false);
                 }
                 break;
             case UnlockMethod.Paid:
-                if (unlockable.unlockRequirement == UnlockRequirement.GambleToUnlock ||
+                if (unlockable.unlockRequirement == UnlockRequirement.GambleOrPayToUnlock ||
                     unlockable.unlockRequirement == UnlockRequirement.PayToUnlock)
                 {
                     result = unlockable.Unlock(false);

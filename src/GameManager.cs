@@ -33,7 +33,7 @@ public class GameManager : MonoSingleton<GameManager>
 	void Start ()
 	{
 		// subscribe the the object's death event so that we know when the player should lose
-		Character.OnDeath += GameEnded;
+		CharDeath.OnDeath += GameEnded;
 
         Persistence.OnLoadingDone += GameLoaded;
 
@@ -45,7 +45,7 @@ public class GameManager : MonoSingleton<GameManager>
     void OnDestroy()
     {
         // unsubscribe when destroyed
-        Character.OnDeath -= GameEnded;
+        CharDeath.OnDeath -= GameEnded;
 
         Persistence.OnLoadingDone -= GameLoaded;
 
@@ -81,7 +81,7 @@ public class GameManager : MonoSingleton<GameManager>
 
 		if(currentCharUnlockable.id == CollectionManager.Instance.RandomUnlockable.id)
 		{
-			currentCharUnlockable = CollectionManager.Instance.UnlockedList.PickRandom<Unlockable>();
+			currentCharUnlockable = CollectionManager.Instance.UnlockedList.FindAll(u => u.isPlayable && u.id != CollectionManager.Instance.RandomUnlockable.id).PickRandom<Unlockable>();
 		}
 
 		character = PlayerSpawnManager.Instance.SpawnPlayer(currentCharUnlockable);

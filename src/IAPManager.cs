@@ -81,9 +81,10 @@ public class IAPManager : MonoSingleton<IAPManager>
     }
     public void RestorePurchases()
     {
+        GoogleIAB.queryInventory(_iapProductKeys);
     }
 
-    public void Purchase(string iapKey, bool consumable)
+    public void Purchase(string iapKey, bool consumable = false)
     {
         if (!_iapProductKeys.Contains(iapKey))
         {

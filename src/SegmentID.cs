@@ -1,8 +1,9 @@
 using UnityEngine;
 
 public enum SegmentID {
+	None = 0,
 	/// <summary>
-	/// Numbering starts at 1 and Start_Segment sits apart at 100. No member is 0.
+	/// Numbering starts at 1 and Start_Segment sits apart at 100. None is 0: no segment.
 	/// </summary>
 	Bridge = 1,
 	Segment_1x1,

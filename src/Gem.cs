@@ -1,0 +1,35 @@
+using UnityEngine;
+using PathologicalGames;
+
+/// <summary>
+/// A gem on the path: the character's entering collects it.
+/// </summary>
+public class Gem : MonoBehaviour
+{
+	public static event System.Action<int> OnGemCollect;
+
+	public int value = 1;
+
+	void OnTriggerEnter(Collider col)
+	{
+		if (col.GetComponent<Character>() != null)
+		{
+			if (OnGemCollect != null)
+			{
+				OnGemCollect(value);
+			}
+
+			FXManager.PlayGemPickUp(transform.position);
+
+			// A gem spawned from the pool goes back to it; one placed in a segment is hidden.
+			if (PoolManager.Pools["Pool"].IsSpawned(transform))
+			{
+				PoolManager.Pools["Pool"].Despawn(transform);
+			}
+			else
+			{
+				gameObject.SetActive(false);
+			}
+		}
+	}
+}
