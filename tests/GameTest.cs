@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test plays the game as the example does: a fresh data folder, the splash scene, typed commands.</summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+	protected GameTest()
+	{
+		Directory.CreateDirectory(DataPath);
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
+		Prime31.BillingStandIn.Reset();
+		UnityEngine.Random.InitState(1);
+	}
+
+	/// <summary>Starts the game; with tutorial false, as a player who finished it before.</summary>
+	protected void Launch(bool tutorial = false)
+	{
+		Engine.Reset();
+		if (!tutorial) { PlayerPrefs.SetInt("Tutorial.On", 0); PlayerPrefs.Save(); }
+		Host.Start();
+		Run("wait 4.5");
+	}
+
+	/// <summary>Runs commands as typed into the example; returns the last one's output.</summary>
+	protected string Run(params string[] commands)
+	{
+		string output = null;
+		foreach (var command in commands) Host.Run(command, out output);
+		return output;
+	}
+
+	protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+	protected static bool ViewOpen<T>() where T : BaseView { return Find<T>() != null; }
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		try { Directory.Delete(DataPath, true); } catch (IOException) { }
+	}
+}
