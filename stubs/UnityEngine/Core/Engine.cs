@@ -43,6 +43,8 @@ namespace UnityEngine
 		/// <summary>A fresh world: no objects, scenes, coroutines; time, input, layers and screen reset; PlayerPrefs reloaded from disk.</summary>
 		public static void Reset()
 		{
+			// Unloading the old world sends OnDisable and OnDestroy, as quitting a player does.
+			foreach (var g in objects.ToArray()) if (!g.destroyed && g.transform.par is null) DestroyNow(g);
 			foreach (var g in objects) g.destroyed = true;
 			foreach (var c in components) c.destroyed = true;
 			objects.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); loads.Clear();
@@ -53,6 +55,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			LayerMask.Reset();
+			Application.platform = RuntimePlatform.WindowsPlayer;
 			Screen.width = 1080;
 			Screen.height = 1920;
 			PlayerPrefs.Reload();
