@@ -17,6 +17,8 @@ public static class Host
 	/// <summary>A fresh world with the game's scenes, the splash scene loaded.</summary>
 	public static void Start()
 	{
+		// The device's language: prices without a store price show as its currency.
+		CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
 		Engine.Reset();
 		Scenes.Register();
 		Engine.LoadScene(Scenes.Splash);

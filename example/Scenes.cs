@@ -123,7 +123,6 @@ public static partial class Scenes
 			Character("lion", "Lion", UnlockRequirement.PayToUnlock, BiomeType.Savannah, LightingType.ThunderStorm, DecorativePropType.Farm),
 		};
 		Set(collection, "collection", common);
-		common[1].isPlayable = false;
 		Set(collection, "randomUnlockable", common[1]);
 		Set(collection, "rareCollection", new List<Unlockable>
 		{

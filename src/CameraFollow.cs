@@ -105,6 +105,7 @@ public class CameraFollow : MonoBehaviour {
 			_transform.position = newPosition + (Vector3.forward * _zOffset);
 			
 			_positionDelta = _transform.position - _lastPosition;
+			_lastPosition = _transform.position;
 			if (OnCameraMove != null)
 			{
 				OnCameraMove(_positionDelta);

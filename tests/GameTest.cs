@@ -16,6 +16,9 @@ public abstract class GameTest : IDisposable
 		Directory.CreateDirectory(DataPath);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
 		Prime31.BillingStandIn.Reset();
+		// A launch is a new process on a device; here the stats' static table must start empty too.
+		((System.Collections.IDictionary)typeof(Stats).GetField("_statsDictionary",
+			System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Clear();
 		UnityEngine.Random.InitState(1);
 	}
 
