@@ -7,11 +7,11 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>A tile's length along a segment and the path's width: segments are 1 to 3 tiles long.</summary>
-	public const float Tile = 3f, PathWidth = 2f;
+	const float Tile = 3f, PathWidth = 2f;
 	const float Half = PathWidth / 2;
 	static GameObject _clouds;
 
-	public static string LightingScene(LightingType lighting) { return "Lighting_" + lighting; }
+	static string LightingScene(LightingType lighting) { return "Lighting_" + lighting; }
 
 	static readonly Color[] lightColors =
 	{
@@ -95,10 +95,10 @@ public static partial class Scenes
 		return box;
 	}
 
-	/// <summary>Solid ground along local z from z0 to z1, at x, its top the walking surface (y = 0).</summary>
-	static void Ground(Transform parent, float z0, float z1, float x = 0f)
+	/// <summary>Solid ground along local z from z0 to z1, its top the walking surface (y = 0).</summary>
+	static void Ground(Transform parent, float z0, float z1)
 	{
-		Box(Obj("Ground", parent), new Vector3(x, -0.5f, (z0 + z1) / 2), new Vector3(PathWidth, 1f, z1 - z0), null, false);
+		Box(Obj("Ground", parent), new Vector3(0f, -0.5f, (z0 + z1) / 2), new Vector3(PathWidth, 1f, z1 - z0), null, false);
 	}
 
 	/// <summary>A jump box across the path from z0 to z1.</summary>

@@ -131,7 +131,6 @@ public static partial class Scenes
 		});
 		var multiplier = Character("gem_multiplier", "Gem Multiplier", UnlockRequirement.PayToUnlock, BiomeType.Grass,
 			LightingType.Sunny, DecorativePropType.GemForest);
-		multiplier.isPlayable = false;
 		multiplier.defaultPrice = 1.99f;
 		Set(collection, "gemMultiplier", multiplier);
 	}

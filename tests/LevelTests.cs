@@ -105,9 +105,19 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void RunningThroughGemsAddsThemToTheHUDWithTheirEffect()
+	public void TheGemMultiplierMakesGemsMoreFrequentAndRunningThroughThemAddsThemToTheHUD()
 	{
 		Launch();
+		Func<int> gemsOn100Segments = () => Enumerable.Range(0, 100).Sum(i =>
+		{
+			var segment = PoolManager.Pools["Pool"].Spawn(SegmentFactory.Instance.segments[4].gameObject);
+			int gems = segment.GetComponentsInChildren<Gem>().Length;
+			PoolManager.Pools["Pool"].Despawn(segment);
+			return gems;
+		});
+		int plain = gemsOn100Segments();
+		GameManager.Instance.currentCharUnlockable = CollectionManager.Instance.GemMultiplierUnlockable;
+		Assert.True(gemsOn100Segments() > plain * 4 / 3);
 		StartOn("Bonus Segment");
 		Run("wait 0.5");
 		Assert.True(GemManager.Instance.Gems > 0);

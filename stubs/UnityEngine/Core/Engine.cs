@@ -47,6 +47,7 @@ namespace UnityEngine
 			foreach (var g in objects.ToArray()) if (!g.destroyed && g.transform.par is null) DestroyNow(g);
 			foreach (var g in objects) g.destroyed = true;
 			foreach (var c in components) c.destroyed = true;
+			Physics.pendingTriggers.Clear();
 			objects.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); loads.Clear();
 			scenes.Clear(); deferred.Clear(); deferredSet.Clear(); Exceptions.Clear();
 			building = false;
@@ -114,6 +115,7 @@ namespace UnityEngine
 				var c = components[i];
 				if (c.enabledCalled && !c.started && !c.destroyed) { c.started = true; Call(c, "Start", null); }
 			}
+			Physics.SendTriggers();
 			Each("Update");
 			foreach (var i in invokes.ToArray())
 			{

@@ -260,10 +260,15 @@ namespace UnityEngine
 			return _flags;
 		}
 
+		// As in Unity, trigger messages wait for the next physics step (Engine.Frame, before Update).
 		void Touch(string message, Collider trigger)
 		{
-			gameObject.SendMessage(message, trigger, SendMessageOptions.DontRequireReceiver);
-			trigger.gameObject.SendMessage(message, this, SendMessageOptions.DontRequireReceiver);
+			Physics.pendingTriggers.Add(() =>
+			{
+				if (!this || !trigger) return;
+				gameObject.SendMessage(message, trigger, SendMessageOptions.DontRequireReceiver);
+				trigger.gameObject.SendMessage(message, this, SendMessageOptions.DontRequireReceiver);
+			});
 		}
 	}
 
@@ -308,6 +313,15 @@ namespace UnityEngine
 		public const int AllLayers = -1;
 
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
+		internal static readonly List<System.Action> pendingTriggers = new List<System.Action>();
+
+		internal static void SendTriggers()
+		{
+			var due = pendingTriggers.ToArray();
+			pendingTriggers.Clear();
+			foreach (var send in due) send();
+		}
 
 		internal static bool IsLive(Collider c)
 		{
