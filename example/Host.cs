@@ -102,10 +102,17 @@ public static class Host
 			s.AppendFormat(CultureInfo.InvariantCulture, "character {0} at ({1:0.0}, {2:0.0}, {3:0.0}), {4}, {5}",
 				character.Alive ? "alive" : "dead", p.x, p.y, p.z,
 				velocity.x > 0.01f ? "heading right" : velocity.x < -0.01f ? "heading left" : "standing",
-				Segments(character.GetComponent<CharLifeCheck>().LastKnownSegment));
+				Segments(character.GetComponent<CharLifeCheck>().LastKnownSegment ?? SegmentUnder(p)));
 			s.AppendLine();
 		}
 		return s.ToString().TrimEnd();
+	}
+
+	/// <summary>The segment under a point, for a character that hasn't run yet.</summary>
+	static Segment SegmentUnder(Vector3 position)
+	{
+		RaycastHit hit;
+		return Physics.Raycast(position + Vector3.up * 0.5f, Vector3.down, out hit, 2f) ? hit.collider.GetComponentInParent<Segment>() : null;
 	}
 
 	static string Segments(Segment segment)

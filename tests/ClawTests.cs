@@ -11,8 +11,6 @@ using Xunit;
 /// <summary>The claw and slot machines, sharing the top score, reminders and saving, played as in the example.</summary>
 public class ClawTests : GameTest
 {
-	public ClawTests() { FreshStats(); }
-
 	/// <summary>Stats are static, as in Unity, where each launch is a fresh process: clears them between launches.</summary>
 	static void FreshStats()
 	{
@@ -169,7 +167,7 @@ public class ClawTests : GameTest
 		var penguin = collection.UnlockableWithId("penguin");
 		collection.UnlockUnlockable(penguin, UnlockMethod.Paid, false);
 		collection.CurrentCharUnlockable = penguin;
-		int top = ScoreManager.Instance.TopScore, gems = GemManager.Instance.Gems;
+		int top = ScoreManager.Instance.TopScore, gems = GemManager.Instance.Gems, slots = SlotMachineManager.Instance.NextPlayTime;
 		Run("pause");
 
 		FreshStats();
@@ -177,6 +175,8 @@ public class ClawTests : GameTest
 		Assert.Equal(top, ScoreManager.Instance.TopScore);
 		Assert.Equal(gems, GemManager.Instance.Gems);
 		Assert.Equal(1, Stats.Get(Stats.GAMES_PLAYED));
+		Assert.Equal(slots, SlotMachineManager.Instance.NextPlayTime);
+		Assert.True(CollectionManager.Instance.UnlockableWithId("penguin").Unlocked);
 		Assert.Equal("penguin", GameManager.Instance.currentCharUnlockable.id);
 		var console = Console.Out;
 		var output = new StringWriter();
