@@ -92,7 +92,7 @@ public static partial class Scenes
 	/// <summary>A character's model: a blank placeholder with its Animator.</summary>
 	static GameObject Model(string name)
 	{
-		var model = Prefab(name + "Model", typeof(Animator));
+		var model = Prefab(name + "Model", typeof(Animator), typeof(RemoveShadows));
 		Obj("Body", model.transform, typeof(MeshFilter), typeof(MeshRenderer));
 		return model;
 	}

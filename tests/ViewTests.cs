@@ -99,6 +99,8 @@ public class ViewTests : GameTest
 		Run("click BuyPack3Button");
 		Assert.Equal(5000, GemManager.Instance.Gems);
 		Assert.Equal("5000", Text("Balance"));
+		IAPManager.Instance.RestorePurchases();
+		Assert.Equal(5000, GemManager.Instance.Gems);
 	}
 
 	[Fact]
@@ -122,6 +124,9 @@ public class ViewTests : GameTest
 		Assert.Equal("New character!", Text("Title"));
 		Assert.Equal(name, Text("Name"));
 		Assert.Equal(CollectionManager.Instance.characterPurchaseBonus, GemManager.Instance.Gems);
+		Launch();
+		Assert.True(CollectionManager.Instance.GetAllUnlockables().Find(u => u.name == name).Unlocked);
+		Assert.False(ViewOpen<CharacterUnlockView>());
 	}
 
 	[Fact]
