@@ -102,7 +102,8 @@ public class CollectionView : BaseView {
 		if (item.Unlocked) {
 			if (item.isPlayable) {
 				CollectionManager.Instance.CurrentCharUnlockable = item;
-				UIManager.CloseCurrentView ();
+				UIManager.CloseAllViews ();
+				GameManager.Instance.PrepareGame ();
 			}
 		} else if (CollectionManager.Instance.IsGemMultiplier(item)) {
 			UIManager.OpenView (typeof (BuyGemMultiplierView));

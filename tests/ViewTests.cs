@@ -139,8 +139,10 @@ public class ViewTests : GameTest
 		Run("click NextButton");
 		Assert.Equal("Random", Text("Name"));
 		Run("click SelectButton");
-		Assert.True(ViewOpen<GameOverView>());
+		Assert.True(ViewOpen<PreGameView>() && !ViewOpen<CollectionView>());
 		Assert.Equal("random", CollectionManager.Instance.CurrentCharUnlockable.id);
+		Assert.True(GameManager.Instance.currentCharUnlockable.isPlayable && GameManager.Instance.currentCharUnlockable.id != "random");
+		GameOver(1);
 		Run("click CollectionButton", "click PreviousButton", "click PreviousButton");
 		Assert.Equal("Gem Multiplier", Text("Name"));
 		Run("click SelectButton");
