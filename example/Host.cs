@@ -92,7 +92,10 @@ public static class Host
 			if (text.GetComponent<InputField>() == null) s.AppendLine("  " + text.name + ": " + text.text.Replace("\n", " / "));
 		foreach (var field in Object.FindObjectsOfType<InputField>()) s.AppendLine("  [" + field.name + ": " + field.text + "]");
 		foreach (var button in Object.FindObjectsOfType<Button>())
-			s.AppendLine("  <" + button.name + (button.interactable ? "" : " (not interactable)") + ">");
+		{
+			var toggle = button.GetComponent<UISwitch>();
+			s.AppendLine("  <" + button.name + (button.interactable ? "" : " (not interactable)") + (toggle == null ? "" : toggle.State ? " on" : " off") + ">");
+		}
 		var game = GameManager.Instance;
 		var character = game != null ? game.character : null;
 		if (character != null)
