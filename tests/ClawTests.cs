@@ -1,9 +1,7 @@
 using System;
-using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -11,12 +9,6 @@ using Xunit;
 /// <summary>The claw and slot machines, sharing the top score, reminders and saving, played as in the example.</summary>
 public class ClawTests : GameTest
 {
-	/// <summary>Stats are static, as in Unity, where each launch is a fresh process: clears them between launches.</summary>
-	static void FreshStats()
-	{
-		((IDictionary)typeof(Stats).GetField("_statsDictionary", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-	}
-
 	/// <summary>Launches with progress saved before.</summary>
 	void LaunchWith(params (string key, object value)[] prefs)
 	{
@@ -170,7 +162,6 @@ public class ClawTests : GameTest
 		int top = ScoreManager.Instance.TopScore, gems = GemManager.Instance.Gems, slots = SlotMachineManager.Instance.NextPlayTime;
 		Run("pause");
 
-		FreshStats();
 		Launch();
 		Assert.Equal(top, ScoreManager.Instance.TopScore);
 		Assert.Equal(gems, GemManager.Instance.Gems);
@@ -178,11 +169,6 @@ public class ClawTests : GameTest
 		Assert.Equal(slots, SlotMachineManager.Instance.NextPlayTime);
 		Assert.True(CollectionManager.Instance.UnlockableWithId("penguin").Unlocked);
 		Assert.Equal("penguin", GameManager.Instance.currentCharUnlockable.id);
-		var console = Console.Out;
-		var output = new StringWriter();
-		Console.SetOut(output);
-		try { Run("quit"); }
-		finally { Console.SetOut(console); }
-		Assert.Contains("GamesPlayed: 1", output.ToString());
+		Assert.Contains("GamesPlayed: 1", Printed(() => Run("quit")));
 	}
 }

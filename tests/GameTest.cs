@@ -16,15 +16,15 @@ public abstract class GameTest : IDisposable
 		Directory.CreateDirectory(DataPath);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
 		Prime31.BillingStandIn.Reset();
-		// A launch is a new process on a device; here the stats' static table must start empty too.
-		((System.Collections.IDictionary)typeof(Stats).GetField("_statsDictionary",
-			System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Clear();
 		UnityEngine.Random.InitState(1);
 	}
 
 	/// <summary>Starts the game; with tutorial false, as a player who finished it before.</summary>
 	protected void Launch(bool tutorial = false)
 	{
+		// A launch is a new process on a device; here the stats' static table must start empty too.
+		((System.Collections.IDictionary)typeof(Stats).GetField("_statsDictionary",
+			System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Clear();
 		Engine.Reset();
 		if (!tutorial) { PlayerPrefs.SetInt("Tutorial.On", 0); PlayerPrefs.Save(); }
 		Host.Start();
@@ -37,6 +37,16 @@ public abstract class GameTest : IDisposable
 		string output = null;
 		foreach (var command in commands) Host.Run(command, out output);
 		return output;
+	}
+
+	/// <summary>What an action prints, as the example would show it.</summary>
+	protected static string Printed(Action action)
+	{
+		var old = Console.Out;
+		var writer = new StringWriter();
+		Console.SetOut(writer);
+		try { action(); } finally { Console.SetOut(old); }
+		return writer.ToString();
 	}
 
 	protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,15 +15,6 @@ public class ViewTests : GameTest
 		UIManager.OpenView(typeof(GameOverView));
 		Run("wait 0.1");
 		return Find<GameOverView>();
-	}
-
-	static string Printed(Action action)
-	{
-		var old = Console.Out;
-		var writer = new StringWriter();
-		Console.SetOut(writer);
-		try { action(); } finally { Console.SetOut(old); }
-		return writer.ToString();
 	}
 
 	[Fact]
