@@ -38,12 +38,9 @@ namespace PathologicalGames
 		}
 
 		public Transform Spawn(GameObject prefab) { return Spawn(prefab.transform); }
-		public Transform Spawn(GameObject prefab, Transform parent) { return Spawn(prefab.transform, parent); }
 		public Transform Spawn(GameObject prefab, Vector3 pos, Quaternion rot) { return Spawn(prefab.transform, pos, rot, null); }
-		public Transform Spawn(GameObject prefab, Vector3 pos, Quaternion rot, Transform parent) { return Spawn(prefab.transform, pos, rot, parent); }
 		public Transform Spawn(Transform prefab) { return Spawn(prefab, prefab.position, prefab.rotation, null); }
 		public Transform Spawn(Transform prefab, Transform parent) { return Spawn(prefab, prefab.position, prefab.rotation, parent); }
-		public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot) { return Spawn(prefab, pos, rot, null); }
 
 		public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot, Transform parent)
 		{

@@ -29,7 +29,7 @@ namespace Prime31
 			int n = ++_orders;
 			return new GooglePurchase
 			{
-				productId = sku, developerPayload = payload, orderId = "standin." + n, purchaseToken = "token." + n,
+				productId = sku, developerPayload = payload, orderId = "standin." + n,
 				originalJson = "{\"productId\":\"" + sku + "\",\"developerPayload\":\"" + payload + "\"}", signature = ""
 			};
 		}
@@ -53,7 +53,6 @@ namespace Prime31
 	{
 		public string productId;
 		public string orderId;
-		public string purchaseToken;
 		public string developerPayload;
 		public string originalJson;
 		public string signature;
@@ -69,7 +68,6 @@ namespace Prime31
 		public string productId;
 		public string title;
 		public string price;
-		public string currencyCode;
 
 		public override string ToString()
 		{
@@ -147,11 +145,6 @@ namespace Prime31
 			GoogleIABManager.Query(skus);
 		}
 
-		public static void purchaseProduct(string sku, string developerPayload = "")
-		{
-			GoogleIABManager.Purchase(sku, developerPayload);
-		}
-
 		public static void consumeProduct(string sku)
 		{
 			GoogleIABManager.Consume(sku);
@@ -168,7 +161,7 @@ namespace Prime31
 		public static void requestProductData(string[] iosProductIdentifiers, string[] androidSkus, Action<List<IAPProduct>> completionHandler)
 		{
 			List<GoogleSkuInfo> skus = GoogleIABManager.Query(androidSkus);
-			completionHandler?.Invoke(skus.ConvertAll(s => new IAPProduct { productId = s.productId, title = s.title, price = s.price, currencyCode = s.priceCurrencyCode }));
+			completionHandler?.Invoke(skus.ConvertAll(s => new IAPProduct { productId = s.productId, title = s.title, price = s.price }));
 		}
 
 		public static void purchaseConsumableProduct(string productId, Action<bool, string> completionHandler)

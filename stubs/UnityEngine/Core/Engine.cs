@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -16,7 +15,6 @@ namespace UnityEngine
 			internal MonoBehaviour target;
 			internal string method;
 			internal double due;
-			internal float repeat;
 			internal bool cancelled;
 		}
 
@@ -26,7 +24,6 @@ namespace UnityEngine
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<(Object obj, double due)> destroyQueue = new List<(Object, double)>();
 		internal static readonly List<(string name, bool additive)> loads = new List<(string, bool)>();
-		internal static string activeScene = "";
 		internal static long tick;
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<GameObject> deferred = new List<GameObject>();
@@ -36,8 +33,7 @@ namespace UnityEngine
 
 		/// <summary>Exceptions thrown by game code in messages and coroutines (logged, as Unity does, and kept here).</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
-		public static int FrameCount { get { return Time.frameCount; } }
-		/// <summary>True once Quit (or Application.Quit) has run.</summary>
+		/// <summary>True once Quit has run.</summary>
 		public static bool HasQuit { get; private set; }
 
 		/// <summary>A fresh world: no objects, scenes, coroutines; time, input, layers and screen reset; PlayerPrefs reloaded from disk.</summary>
@@ -52,7 +48,6 @@ namespace UnityEngine
 			scenes.Clear(); deferred.Clear(); deferredSet.Clear(); Exceptions.Clear();
 			building = false;
 			HasQuit = false;
-			activeScene = "";
 			Time.Reset();
 			Input.Reset();
 			LayerMask.Reset();
@@ -73,8 +68,6 @@ namespace UnityEngine
 			{
 				foreach (var g in objects.ToArray())
 					if (!g.destroyed && g.transform.par is null && !g.keep && !g.asset) DestroyNow(g);
-				activeScene = name;
-				Time.levelLoadD = Time.timeD;
 			}
 			building = true;
 			try { build(); }
@@ -121,7 +114,7 @@ namespace UnityEngine
 			{
 				if (i.cancelled || i.due > Time.timeD + 1e-6) continue;
 				if (i.target.destroyed) { i.cancelled = true; continue; }
-				if (i.repeat > 0) i.due += i.repeat; else i.cancelled = true;
+				i.cancelled = true;
 				if (!Call(i.target, i.method, null)) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
 			}
 			tick++;
@@ -278,17 +271,9 @@ namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode { Single, Additive }
 
-	public struct Scene
-	{
-		public string name { get; internal set; }
-		public bool isLoaded { get { return true; } }
-		public bool IsValid() { return !string.IsNullOrEmpty(name); }
-	}
-
 	public static class SceneManager
 	{
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.loads.Add((sceneName, mode == LoadSceneMode.Additive)); }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene }; }
 	}
 }

@@ -22,7 +22,6 @@ namespace UnityEngine
 
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public bool isStatic { get; set; }
 		public Transform transform { get { return _transform; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
@@ -58,7 +57,6 @@ namespace UnityEngine
 			active = value;
 			Engine.Refresh(this, true);
 		}
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		internal void Attach(Component c)
 		{
@@ -72,8 +70,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (t != null && GetComponent(t) is null) AddComponent(t);
+				if (GetComponent(r.m_Type0) is null) AddComponent(r.m_Type0);
 			if (typeof(Transform).IsAssignableFrom(type))
 			{
 				if (type == typeof(RectTransform) && !(_transform is RectTransform)) _transform.MoveTo(new RectTransform());
@@ -119,41 +116,11 @@ namespace UnityEngine
 		public T GetComponent<T>() { return First<T>(new[] { this }); }
 		public Component GetComponent(Type type) { return FirstOf(type, new[] { this }); }
 		public T[] GetComponents<T>() { return All<T>(new[] { this }); }
-		public Component[] GetComponents(Type type) { return All<Component>(new[] { this }).FindAll(type); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return First<T>(Tree(false, includeInactive)); }
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) { return FirstOf(type, Tree(false, includeInactive)); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return All<T>(Tree(false, includeInactive)); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return All<Component>(Tree(false, includeInactive)).FindAll(type); }
 		public T GetComponentInParent<T>(bool includeInactive = false) { return First<T>(Tree(true, includeInactive)); }
-		public Component GetComponentInParent(Type type, bool includeInactive = false) { return FirstOf(type, Tree(true, includeInactive)); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return All<T>(Tree(true, includeInactive)); }
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Engine.Message(this, false, methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Engine.Message(this, false, methodName, null, options); }
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Engine.Message(this, true, methodName, parameter, options); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { Engine.Message(this, true, methodName, null, options); }
-
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject g in Engine.Live(typeof(GameObject))) if (g.name == name) return g;
-			return null;
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject g in Engine.Live(typeof(GameObject))) if (g.tag == tag) return g;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			var l = new List<GameObject>();
-			foreach (GameObject g in Engine.Live(typeof(GameObject))) if (g.tag == tag) l.Add(g);
-			return l.ToArray();
-		}
-	}
-
-	static class ComponentArrays
-	{
-		internal static Component[] FindAll(this Component[] a, Type type) { return Array.FindAll(a, c => type.IsInstanceOfType(c)); }
 	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 		string _name = "";
 
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return id; }
 		public override bool Equals(object other) { return (other == null || other is Object) && Same(this, other as Object); }
@@ -41,18 +40,11 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { foreach (var o in Engine.Live(type)) return o; return null; }
 		public static T[] FindObjectsOfType<T>() where T : Object { return new List<Object>(Engine.Live(typeof(T))).ConvertAll(o => (T)o).ToArray(); }
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.Live(type)).ToArray(); }
 
 		public static Object Instantiate(Object original) { return Clone(original, null, false, default, default, true); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, default, default, false); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, false, default, default, instantiateInWorldSpace); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation, true); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, true, position, rotation, true); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
 		// Copies the whole hierarchy, then wakes it (or defers the waking while a scene is being built).
 		static Object Clone(Object original, Transform parent, bool pose, Vector3 pos, Quaternion rot, bool worldStays)

@@ -9,18 +9,13 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static double timeD, unscaledD, realtimeD, levelLoadD;
+		internal static double timeD, realtimeD;
 		public static float timeScale { get; set; } = 1f;
 		public static float deltaTime { get; private set; } = 1f / 60f;
 		public static float unscaledDeltaTime { get; private set; } = 1f / 60f;
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static int frameCount { get; private set; }
 		public static float time { get { return (float)timeD; } }
-		public static float unscaledTime { get { return (float)unscaledD; } }
 		public static float realtimeSinceStartup { get { return (float)realtimeD; } }
-		public static float timeSinceLevelLoad { get { return (float)(timeD - levelLoadD); } }
 
 		internal static void Advance()
 		{
@@ -28,12 +23,11 @@ namespace UnityEngine
 			unscaledDeltaTime = 1f / 60f;
 			deltaTime = unscaledDeltaTime * timeScale;
 			timeD += timeScale / 60.0;
-			unscaledD += 1.0 / 60.0;
 			realtimeD += 1.0 / 60.0;
 		}
 		internal static void Reset()
 		{
-			timeD = unscaledD = realtimeD = levelLoadD = 0;
+			timeD = realtimeD = 0;
 			frameCount = 0;
 			timeScale = 1f;
 			deltaTime = unscaledDeltaTime = 1f / 60f;
@@ -44,14 +38,7 @@ namespace UnityEngine
 	{
 		/// <summary>A desktop player; the host may change it.</summary>
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsPlayer;
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		public static string version { get; set; } = "1.0";
-		public static string productName { get; set; } = "Game";
-		public static string identifier { get; set; } = "com.example.game";
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static string persistentDataPath
 		{
 			get
@@ -62,40 +49,22 @@ namespace UnityEngine
 				return p;
 			}
 		}
-		public static string temporaryCachePath { get { return persistentDataPath; } }
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
-		public static void Quit() { Engine.Quit(); }
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
-		public static void LogException(Exception exception, Object context) { LogException(exception); }
-		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) LogError("Assertion failed: " + message); }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f) { }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -106,18 +75,13 @@ namespace UnityEngine
 		static bool mouse, mouseDown, mouseUp;
 
 		public static Vector3 mousePosition { get; private set; }
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool GetMouseButton(int button) { return button == 0 && mouse; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
-		public static bool anyKey { get { return held.Count > 0 || mouse; } }
-		public static bool anyKeyDown { get { return down.Count > 0 || mouseDown; } }
 		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
 		public static Touch GetTouch(int index) { return default(Touch); }
-		public static bool multiTouchEnabled { get; set; }
 
 		public static void SetKey(KeyCode key, bool isDown)
 		{
@@ -149,9 +113,6 @@ namespace UnityEngine
 	{
 		public static int width { get; set; } = 1080;
 		public static int height { get; set; } = 1920;
-		public static float dpi { get { return 320f; } }
-		public static int sleepTimeout { get; set; }
-		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
 	}
 
 	// Kept in a text file under Application.persistentDataPath: one "type<TAB>key<TAB>value" a line, escaped.
@@ -209,9 +170,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) { return Prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
 		public static float GetFloat(string key, float defaultValue = 0f) { return Prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return Prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
-		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Prefs.Remove(key); }
-		public static void DeleteAll() { Prefs.Clear(); }
 	}
 
 	public struct LayerMask
@@ -226,10 +184,8 @@ namespace UnityEngine
 
 		int mask;
 		public int value { get { return mask; } set { mask = value; } }
-		public static implicit operator int(LayerMask m) { return m.mask; }
 		public static implicit operator LayerMask(int i) { return new LayerMask { mask = i }; }
 		public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] ?? "" : ""; }
 		public static int GetMask(params string[] layerNames)
 		{
 			int m = 0;

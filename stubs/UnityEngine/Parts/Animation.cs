@@ -1,14 +1,14 @@
 // Plain stand-in for Unity's legacy Animation (clips with a name, a length and events; no curves are
-// evaluated) and for the Animator, which only keeps the parameters and triggers it is given.
+// evaluated) and for the Animator, which only keeps the triggers it is given.
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2, ClampForever = 8 }
 
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum PlayMode { StopSameLayer = 0 }
 
 	public class AnimationEvent
 	{
@@ -24,9 +24,7 @@ namespace UnityEngine
 	{
 		// Read-only in Unity, where the curves give it; set by whoever builds the clip here.
 		public float length;
-		public float frameRate = 60f;
 		public WrapMode wrapMode;
-		public bool legacy = true;
 		List<AnimationEvent> _events = new List<AnimationEvent>();
 
 		public AnimationEvent[] events
@@ -47,19 +45,12 @@ namespace UnityEngine
 		public string name;
 		public float time;
 		public float speed = 1f;
-		public float weight = 1f;
 		public bool enabled;
 		public WrapMode wrapMode;
 		// Clip time up to which events have fired; below zero when the clip starts over.
 		internal float fired = -1f;
 
 		public float length { get { return clip.length; } }
-
-		public float normalizedTime
-		{
-			get { return length > 0f ? time / length : 0f; }
-			set { time = value * length; }
-		}
 	}
 
 	public class Animation : Behaviour, IEnumerable
@@ -73,21 +64,6 @@ namespace UnityEngine
 		List<AnimationState> _states = new List<AnimationState>();
 
 		public AnimationState this[string name] { get { return State(name); } }
-
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState s in States())
-				{
-					if (s.enabled)
-					{
-						return true;
-					}
-				}
-				return false;
-			}
-		}
 
 		AnimationState State(string name)
 		{
@@ -144,12 +120,6 @@ namespace UnityEngine
 			_names.Add(newName);
 		}
 
-		public AnimationClip GetClip(string name)
-		{
-			AnimationState s = State(name);
-			return s != null ? s.clip : null;
-		}
-
 		public bool Play()
 		{
 			return clip != null && Play(clip.name);
@@ -202,12 +172,6 @@ namespace UnityEngine
 				s.time = 0f;
 				s.fired = -1f;
 			}
-		}
-
-		public bool IsPlaying(string name)
-		{
-			AnimationState s = State(name);
-			return s != null && s.enabled;
 		}
 
 		void OnEnable()
@@ -314,13 +278,9 @@ namespace UnityEngine
 	{
 		public float speed = 1f;
 		public bool applyRootMotion;
-		// Every trigger set, in order, as hashes (see StringToHash); the last state Play was given;
-		// GetParameter is the stand-in's own reader.
+		// Every trigger set, in order, as hashes (see StringToHash).
 		public List<int> triggers = new List<int>();
-		public int playedState;
 		public bool stopped;
-		[System.NonSerialized]
-		Dictionary<int, object> _parameters = new Dictionary<int, object>();
 
 		public static int StringToHash(string name)
 		{
@@ -332,62 +292,9 @@ namespace UnityEngine
 			return (int)h;
 		}
 
-		public object GetParameter(int id)
-		{
-			object v;
-			return _parameters.TryGetValue(id, out v) ? v : null;
-		}
-
 		public void SetTrigger(int id)
 		{
-			_parameters[id] = true;
 			triggers.Add(id);
-		}
-
-		public void SetTrigger(string name)
-		{
-			SetTrigger(StringToHash(name));
-		}
-
-		public void SetBool(int id, bool value)
-		{
-			_parameters[id] = value;
-		}
-
-		public void SetBool(string name, bool value)
-		{
-			_parameters[StringToHash(name)] = value;
-		}
-
-		public void SetFloat(int id, float value)
-		{
-			_parameters[id] = value;
-		}
-
-		public void SetFloat(string name, float value)
-		{
-			_parameters[StringToHash(name)] = value;
-		}
-
-		public void SetInteger(int id, int value)
-		{
-			_parameters[id] = value;
-		}
-
-		public void SetInteger(string name, int value)
-		{
-			_parameters[StringToHash(name)] = value;
-		}
-
-		public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
-		{
-			playedState = stateNameHash;
-			stopped = false;
-		}
-
-		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-		{
-			Play(StringToHash(stateName), layer, normalizedTime);
 		}
 
 		public void Stop()

@@ -12,17 +12,13 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		public bool playOnAwake = true;
 		public float time;
 		// The stand-in's record: every clip that Play or PlayOneShot started, in order.
 		public List<AudioClip> played = new List<AudioClip>();
 		bool _playing;
-
-		public bool isPlaying { get { return _playing; } }
 
 		public void Play()
 		{
@@ -85,7 +81,6 @@ namespace UnityEngine
 
 	public class AudioListener : Behaviour
 	{
-		public static float volume = 1f;
 		public static bool pause;
 	}
 }

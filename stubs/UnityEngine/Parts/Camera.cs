@@ -6,11 +6,11 @@ using StbImageWriteSharp;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3 }
 
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
+	public enum TextureFormat { RGB24 = 3, RGB565 = 7 }
 
-	public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
+	public enum RenderTextureFormat { Default = 7 }
 
 	public class Camera : Behaviour
 	{
@@ -18,8 +18,6 @@ namespace UnityEngine
 		public float orthographicSize = 5f;
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth;
 		public int cullingMask = -1;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
@@ -90,8 +88,6 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
-		public int depth;
-		public RenderTextureFormat format;
 		Color[] _pixels;
 
 		public static RenderTexture active;
@@ -100,8 +96,6 @@ namespace UnityEngine
 		{
 			this.width = width;
 			this.height = height;
-			this.depth = depth;
-			this.format = format;
 		}
 
 		internal Color[] Pixels
@@ -121,26 +115,12 @@ namespace UnityEngine
 			}
 			return true;
 		}
-
-		public bool IsCreated()
-		{
-			return _pixels != null;
-		}
-
-		public void Release()
-		{
-			_pixels = null;
-		}
 	}
 
 	public class Texture2D : Texture
 	{
 		public TextureFormat format;
 		Color[] _pixels;
-
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
-		{
-		}
 
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
 		{
@@ -150,27 +130,12 @@ namespace UnityEngine
 			_pixels = new Color[width * height];
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			return _pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-		}
-
 		public void SetPixel(int x, int y, Color color)
 		{
 			if (x >= 0 && y >= 0 && x < width && y < height)
 			{
 				_pixels[y * width + x] = color;
 			}
-		}
-
-		public Color[] GetPixels()
-		{
-			return (Color[])_pixels.Clone();
-		}
-
-		public void SetPixels(Color[] colors)
-		{
-			colors.CopyTo(_pixels, 0);
 		}
 
 		// Copies a rectangle of RenderTexture.active (rows from the bottom, as in Unity) to (destX, destY).

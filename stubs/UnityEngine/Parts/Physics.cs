@@ -5,9 +5,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+	public enum CollisionFlags { None = 0, Below = 4 }
 
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2 }
 
 	// An oriented box: centre, unit axes and half extents.
 	internal struct Box
@@ -73,8 +73,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
 		public Bounds bounds
 		{
@@ -158,9 +156,6 @@ namespace UnityEngine
 		public Vector3 center;
 		public float radius = 0.5f;
 		public float height = 2f;
-		public float slopeLimit = 45f;
-		public float stepOffset = 0.3f;
-		public float skinWidth = 0.08f;
 
 		bool _grounded;
 		Vector3 _velocity;
@@ -170,7 +165,6 @@ namespace UnityEngine
 
 		public bool isGrounded { get { return _grounded; } }
 		public Vector3 velocity { get { return _velocity; } }
-		public CollisionFlags collisionFlags { get { return _flags; } }
 
 		internal override void LocalBox(out Vector3 c, out Vector3 s)
 		{
@@ -288,31 +282,18 @@ namespace UnityEngine
 			get { return _direction; }
 			set { _direction = value.normalized; }
 		}
-
-		public Vector3 GetPoint(float distance)
-		{
-			return origin + _direction * distance;
-		}
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point;
-		public Vector3 normal;
 		public float distance;
 		public Collider collider;
-
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public class Physics
 	{
-		public const int IgnoreRaycastLayer = 4;
 		public const int DefaultRaycastLayers = -5;
 		public const int AllLayers = -1;
-
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
 		internal static readonly List<System.Action> pendingTriggers = new List<System.Action>();
 
@@ -376,8 +357,6 @@ namespace UnityEngine
 			float[] ext = { b.e.x, b.e.y, b.e.z };
 			Vector3 rel = ray.origin - b.c;
 			float tMin = float.NegativeInfinity, tMax = float.PositiveInfinity;
-			int entry = 0;
-			float sign = 1f;
 			for (int i = 0; i < 3; i++)
 			{
 				float o = Vector3.Dot(rel, axes[i]), d = Vector3.Dot(ray.direction, axes[i]);
@@ -393,8 +372,6 @@ namespace UnityEngine
 				if (Mathf.Min(t1, t2) > tMin)
 				{
 					tMin = Mathf.Min(t1, t2);
-					entry = i;
-					sign = d > 0 ? -1f : 1f;
 				}
 				tMax = Mathf.Min(tMax, Mathf.Max(t1, t2));
 			}
@@ -403,8 +380,6 @@ namespace UnityEngine
 				return false;
 			}
 			hit.distance = tMin;
-			hit.point = ray.GetPoint(tMin);
-			hit.normal = axes[entry] * sign;
 			hit.collider = c;
 			return true;
 		}
@@ -449,9 +424,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider { get; set; }
-		public Vector3 relativeVelocity { get; set; }
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 }

@@ -1,30 +1,25 @@
 // Plain stand-in for Unity's rendering data: lights, renderers, meshes, materials, particle systems and
 // the render and quality settings only hold what they are given; nothing is drawn.
-using System.Collections.Generic;
 using UnityEngine.Rendering;
 
 namespace UnityEngine.Rendering
 {
-	public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
+	public enum ShadowCastingMode { Off = 0, On = 1 }
 
-	public enum ReflectionProbeUsage { Off = 0, BlendProbes = 1, BlendProbesAndSkybox = 2, Simple = 3 }
+	public enum ReflectionProbeUsage { Off = 0, BlendProbes = 1 }
 
-	public enum AmbientMode { Skybox = 0, Trilight = 1, Flat = 3, Custom = 4 }
+	public enum AmbientMode { Flat = 3 }
 }
 
 namespace UnityEngine
 {
-	public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-
-	public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
+	public enum LightType { Directional = 1, Point = 2 }
 
 	public class Light : Behaviour
 	{
 		public LightType type = LightType.Point;
 		public Color color = Color.white;
 		public float intensity = 1f;
-		public float range = 10f;
-		public LightShadows shadows;
 	}
 
 	public class Shader : Object
@@ -41,7 +36,6 @@ namespace UnityEngine
 	{
 		public Shader shader;
 		public Texture mainTexture;
-		Dictionary<string, object> _properties = new Dictionary<string, object>();
 
 		public Material(Shader shader)
 		{
@@ -53,43 +47,11 @@ namespace UnityEngine
 			shader = source.shader;
 			mainTexture = source.mainTexture;
 			name = source.name;
-			_properties = new Dictionary<string, object>(source._properties);
 		}
-
-		public Color color
-		{
-			get { return GetColor("_Color"); }
-			set { SetColor("_Color", value); }
-		}
-
-
-		public void SetColor(string name, Color value)
-		{
-			_properties[name] = value;
-		}
-
-		public Color GetColor(string name)
-		{
-			object v;
-			return _properties.TryGetValue(name, out v) ? (Color)v : Color.white;
-		}
-
-		public void SetFloat(string name, float value)
-		{
-			_properties[name] = value;
-		}
-
-		public float GetFloat(string name)
-		{
-			object v;
-			return _properties.TryGetValue(name, out v) ? (float)v : 0f;
-		}
-
 	}
 
 	public class Mesh : Object
 	{
-		public Bounds bounds;
 	}
 
 	public class MeshFilter : Component
@@ -106,19 +68,12 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material[] sharedMaterials = new Material[0];
 		public ShadowCastingMode shadowCastingMode = ShadowCastingMode.On;
 		public bool receiveShadows = true;
 		public bool useLightProbes = true;
 		public ReflectionProbeUsage reflectionProbeUsage = ReflectionProbeUsage.BlendProbes;
 		bool _instanced;
-
-		public Material sharedMaterial
-		{
-			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
-			set { sharedMaterials = new Material[] { value }; }
-		}
 
 		// As in Unity, the first use makes this renderer's own copies of its shared materials.
 		public Material[] materials
@@ -141,32 +96,10 @@ namespace UnityEngine
 				_instanced = true;
 			}
 		}
-
-		public Material material
-		{
-			get { return materials.Length > 0 ? materials[0] : null; }
-			set { sharedMaterial = value; }
-		}
-
-		// The mesh's bounds placed and scaled by the transform (rotation ignored).
-		public Bounds bounds
-		{
-			get
-			{
-				MeshFilter f = GetComponent<MeshFilter>();
-				Bounds b = f != null && f.sharedMesh != null ? f.sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.zero);
-				return new Bounds(transform.TransformPoint(b.center), Vector3.Scale(b.size, transform.lossyScale));
-			}
-		}
 	}
 
 	public class MeshRenderer : Renderer
 	{
-	}
-
-	public class SkinnedMeshRenderer : Renderer
-	{
-		public Mesh sharedMesh;
 	}
 
 	public class ParticleSystem : Component
@@ -177,23 +110,12 @@ namespace UnityEngine
 		public float time;
 		bool _playing;
 
-		public bool isPlaying { get { return _playing; } }
-		public bool isStopped { get { return !_playing; } }
-
 		public void Play(bool withChildren = true)
 		{
 			foreach (ParticleSystem p in Family(withChildren))
 			{
 				p._playing = true;
 				p.time = 0f;
-			}
-		}
-
-		public void Stop(bool withChildren = true)
-		{
-			foreach (ParticleSystem p in Family(withChildren))
-			{
-				p._playing = false;
 			}
 		}
 
@@ -230,11 +152,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class Skybox : Behaviour
-	{
-		public Material material;
-	}
-
 	public sealed class RenderSettings
 	{
 		public static AmbientMode ambientMode;
@@ -261,11 +178,5 @@ namespace UnityEngine
 	{
 		public int width { get; set; }
 		public int height { get; set; }
-	}
-
-	public class Sprite : Object
-	{
-		public Texture2D texture;
-		public Rect rect;
 	}
 }

@@ -21,11 +21,6 @@ namespace UnityEngine.Events
 			_calls.Add(call);
 		}
 
-		public void RemoveListener(UnityAction call)
-		{
-			_calls.Remove(call);
-		}
-
 		public void Invoke()
 		{
 			foreach (UnityAction call in _calls.ToArray())
@@ -43,11 +38,6 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction<T0> call)
 		{
 			_calls.Add(call);
-		}
-
-		public void RemoveListener(UnityAction<T0> call)
-		{
-			_calls.Remove(call);
 		}
 
 		public void Invoke(T0 arg0)
@@ -103,11 +93,9 @@ namespace UnityEngine.EventSystems
 
 	public class PointerEventData : BaseEventData
 	{
-		public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+		public enum InputButton { Left = 0 }
 
-		public Vector2 position;
 		public InputButton button;
-		public int clickCount;
 
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem)
 		{
@@ -117,21 +105,13 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
-
 	public class Canvas : Behaviour
 	{
-		public RenderMode renderMode;
-		public Camera worldCamera;
-		public int sortingOrder;
 	}
 
 	public class CanvasGroup : Behaviour
 	{
 		public float alpha = 1f;
-		public bool interactable = true;
-		public bool blocksRaycasts = true;
-		public bool ignoreParentGroups;
 	}
 }
 
@@ -140,14 +120,11 @@ namespace UnityEngine.UI
 	public class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
 
 		public RectTransform rectTransform
 		{
 			get { return (transform as RectTransform) ?? GetComponent<RectTransform>(); }
 		}
-
-		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 	}
 
 	public class MaskableGraphic : Graphic
@@ -157,15 +134,10 @@ namespace UnityEngine.UI
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public int fontSize = 14;
-		public bool supportRichText = true;
 	}
 
 	public class Image : MaskableGraphic
 	{
-		public Sprite sprite;
-		public float fillAmount = 1f;
-		public bool preserveAspect;
 	}
 
 	public class Selectable : UIBehaviour
@@ -203,14 +175,8 @@ namespace UnityEngine.UI
 		{
 		}
 
-		[System.Serializable]
-		public class SubmitEvent : UnityEvent<string>
-		{
-		}
-
 		public Text textComponent;
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
-		public SubmitEvent onEndEdit = new SubmitEvent();
 		string _text = "";
 
 		// Setting a different text shows it in textComponent and fires onValueChanged.
