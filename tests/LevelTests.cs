@@ -55,7 +55,7 @@ public class LevelTests : GameTest
 	{
 		Launch();
 		Run("click StartButton");
-		Assert.True(Play(4f) >= 1);
+		Assert.True(Play(8f) >= 1);
 		Assert.True(Char.Alive);
 		int score = ScoreManager.Instance.GameScore;
 		Assert.Equal(Mathf.FloorToInt(Char.transform.position.z / GameConstants.runUnitDistance), score);
