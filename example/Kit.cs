@@ -20,13 +20,21 @@ public static partial class Scenes
 		return Obj(name, parent).AddComponent<T>();
 	}
 
+	/// <summary>An object placed at a local position under its parent.</summary>
+	public static GameObject Part(string name, Transform parent, Vector3 at, params Type[] components)
+	{
+		var go = Obj(name, parent, components);
+		go.transform.localPosition = at;
+		return go;
+	}
+
 	/// <summary>Sets a field as the scene file would, private [SerializeField] ones included.</summary>
-	public static T Set<T>(T target, string field, object value)
+	public static void Set(object target, string field, object value)
 	{
 		for (var t = target.GetType(); t != null; t = t.BaseType)
 		{
 			var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null) { f.SetValue(target, value); return target; }
+			if (f != null) { f.SetValue(target, value); return; }
 		}
 		throw new MissingFieldException(target.GetType().Name, field);
 	}

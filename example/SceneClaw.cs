@@ -5,13 +5,6 @@ public static partial class Scenes
 {
 	static ClawMachine BuildClawMachine(Transform managers)
 	{
-		GameObject Part(string name, Transform parent, Vector3 at, params System.Type[] components)
-		{
-			var go = Obj(name, parent, components);
-			go.transform.localPosition = at;
-			return go;
-		}
-
 		Add<ClawMachineManager>("ClawMachineManager", managers).costToPlay = 100;
 
 		// The 3D UI, high above the level: an orthographic camera looking along -z at the machine's front.
@@ -79,7 +72,7 @@ public static partial class Scenes
 		// The screenshot rig: its camera renders into a texture; the character and the captions stand before it.
 		var rig = Kept("ScreenshotCamera", typeof(ScreenshotCamera));
 		rig.position = new Vector3(0f, 800f, 0f);
-		var shotCamera = Obj("Camera", rig, typeof(Camera)).GetComponent<Camera>();
+		var shotCamera = Add<Camera>("Camera", rig);
 		shotCamera.targetTexture = new RenderTexture(512, 512, 24);
 		shotCamera.clearFlags = CameraClearFlags.SolidColor;
 		shotCamera.backgroundColor = new Color(0.53f, 0.81f, 0.92f, 1f);

@@ -66,7 +66,7 @@ public static partial class Scenes
 		camera.orthographicSize = 7f;
 		camera.transform.position = new Vector3(0f, 10f, -10f);
 		camera.transform.rotation = Quaternion.Euler(45f, 0f, 0f);
-		Obj("Sky", camera.transform).transform.localPosition = new Vector3(0f, 0f, 60f);
+		Part("Sky", camera.transform, new Vector3(0f, 0f, 60f));
 		Kept("AudioListener", typeof(AudioListener), typeof(SoundListenerFollow));
 		var sky = Kept("Parallax Sky", typeof(CameraSky), typeof(ParallaxSpawn)).GetComponent<ParallaxSpawn>();
 		var layer = Add<ParallaxLayer>("Clouds", sky.transform);
@@ -110,9 +110,7 @@ public static partial class Scenes
 
 	static void Socket(Transform parent, float x, float z, params PropType[] props)
 	{
-		var socket = Add<PropSocket>("PropSocket", parent);
-		socket.transform.localPosition = new Vector3(x, 0f, z);
-		socket.possibleProps = new List<PropType>(props);
+		Part("PropSocket", parent, new Vector3(x, 0f, z), typeof(PropSocket)).GetComponent<PropSocket>().possibleProps = new List<PropType>(props);
 	}
 
 	/// <summary>A segment prefab heading Right with its Left, Right and Center sockets at the far end.</summary>
@@ -319,9 +317,7 @@ public static partial class Scenes
 		var player = Prefab("Player", typeof(Character), typeof(CharLifeCheck), typeof(CharacterController), typeof(CapsuleCollider),
 			typeof(CharController), typeof(CharAnimator), typeof(PersistentObject));
 		player.layer = LayerMask.NameToLayer("Character");
-		var head = Obj("AboveHead", player.transform);
-		head.transform.localPosition = new Vector3(0f, 1.6f, 0f);
-		player.GetComponent<Character>().aboveHead = head;
+		player.GetComponent<Character>().aboveHead = Part("AboveHead", player.transform, new Vector3(0f, 1.6f, 0f));
 		var spawner = Add<PlayerSpawnManager>("PlayerSpawnManager", managers);
 		spawner.playerPrefab = player;
 		spawner.spawnPoint = Obj("SpawnPoint", managers).transform;

@@ -60,7 +60,7 @@ public static partial class Scenes
 		GameObject ModelSpot(Transform parent)
 		{
 			var spot = Obj("ModelSpot", parent);
-			spot.layer = 13;
+			spot.layer = LayerMask.NameToLayer("UI3D");
 			return spot;
 		}
 
@@ -169,7 +169,7 @@ public static partial class Scenes
 
 		var credits = View<CreditsView>();
 		Label(credits.transform, "Credits", "Design, code and art: the game's team\nThanks for playing!");
-		Btn(credits.transform, "BackButton", credits.OnBackButtonPress);
+		Btn(credits.transform, "BackButton", back);
 
 		// Alert: stacks over any view; a message, an optional action button and an OK button.
 		var alert = View<AlertView>(true);
@@ -214,7 +214,7 @@ public static partial class Scenes
 		claw.registerForInput = true;
 		claw.clawMachine = clawMachine;
 		claw.balanceLabel = Label(claw.transform, "Balance");
-		Btn(claw.transform, "BackButton", claw.OnBackButtonPress);
+		Btn(claw.transform, "BackButton", back);
 
 		// Collection: browse with previous/next; the select button's text says what it does.
 		var collection = View<CollectionView>();
@@ -226,7 +226,7 @@ public static partial class Scenes
 		collection.selectButtonText = Label(collection.selectButton.transform, "SelectButtonText");
 		Btn(c, "PreviousButton", collection.OnPreviousButtonPress);
 		Btn(c, "NextButton", collection.OnNextButtonPress);
-		Btn(c, "BackButton", collection.OnBackButtonPress);
+		Btn(c, "BackButton", back);
 
 		var unlock = View<CharacterUnlockView>();
 		var u = unlock.transform;

@@ -16,7 +16,6 @@ public class CharacterUnlockView : BaseView {
 
 	private Unlockable _character;
 	private GameObject _model;
-	private Texture2D _screenshot;
 
 	public static void ShowWithCharacter (Unlockable character, bool isNew) {
 		CharacterUnlockView view = UIManager.OpenView (typeof (CharacterUnlockView)) as CharacterUnlockView;
@@ -51,7 +50,6 @@ public class CharacterUnlockView : BaseView {
 	}
 
 	private void OnScreenshot (Texture2D screenshot) {
-		_screenshot = screenshot;
 		shareButton.interactable = true;
 	}
 
@@ -70,7 +68,7 @@ public class CharacterUnlockView : BaseView {
 
 	public void OnShareButtonPress () {
 		string message = "Just unlocked " + _character.name + "! Come and run with me!";
-		ShareManager.Instance.ShareImage (_screenshot, message);
+		ShareManager.Instance.ShareImage (ScreenshotCamera.Instance.screenshot, message);
 	}
 
 	public void OnCloseButtonPress () {

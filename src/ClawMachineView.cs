@@ -62,12 +62,4 @@ public class ClawMachineView : BaseView {
 	public override void OnDragEnded () {
 		clawMachine.OnDragEnded();
 	}
-
-	// ------ //
-	// BUTTONS 
-	// ------ //
-
-	public void OnBackButtonPress () {
-		UIManager.CloseCurrentView ();
-	}
 }

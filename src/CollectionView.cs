@@ -117,8 +117,4 @@ public class CollectionView : BaseView {
 			}
 		}
 	}
-
-	public void OnBackButtonPress () {
-		UIManager.CloseCurrentView ();
-	}
 }

@@ -1,15 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// The credits, opened from the settings.
+/// The credits, opened from the settings; their back button closes the top view.
 /// </summary>
 public class CreditsView : BaseView {
-
-	// ------ //
-	// BUTTONS 
-	// ------ //
-
-	public void OnBackButtonPress () {
-		UIManager.CloseCurrentView ();
-	}
 }

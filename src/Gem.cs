@@ -21,15 +21,8 @@ public class Gem : MonoBehaviour
 
 			FXManager.PlayGemPickUp(transform.position);
 
-			// A gem spawned from the pool goes back to it; one placed in a segment is hidden.
-			if (PoolManager.Pools["Pool"].IsSpawned(transform))
-			{
-				PoolManager.Pools["Pool"].Despawn(transform);
-			}
-			else
-			{
-				gameObject.SetActive(false);
-			}
+			// PropFactory spawns every gem from the pool: it goes back to it.
+			PoolManager.Pools["Pool"].Despawn(transform);
 		}
 	}
 }

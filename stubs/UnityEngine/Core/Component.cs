@@ -58,8 +58,8 @@ namespace UnityEngine
 			if (r == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return Engine.StartCoroutine(this, r, methodName);
 		}
-		public void StopCoroutine(string methodName) { foreach (var c in Engine.coroutines.ToArray()) if (c.owner == this && c.name == methodName) c.Stop(); }
-		public void StopAllCoroutines() { foreach (var c in Engine.coroutines.ToArray()) if (c.owner == this) c.Stop(); }
+		public void StopCoroutine(string methodName) { foreach (var c in Engine.coroutines) if (c.owner == this && c.name == methodName) c.Stop(); }
+		public void StopAllCoroutines() { foreach (var c in Engine.coroutines) if (c.owner == this) c.Stop(); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -113,7 +113,6 @@ namespace UnityEngine
 			foreach (var i in invokes.ToArray())
 			{
 				if (i.cancelled || i.due > Time.timeD + 1e-6) continue;
-				if (i.target.destroyed) { i.cancelled = true; continue; }
 				i.cancelled = true;
 				if (!Call(i.target, i.method, null)) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
 			}
@@ -162,14 +161,12 @@ namespace UnityEngine
 		}
 
 		// Brings the lifecycle state of objects in line with their activity: Awake, OnEnable, OnDisable.
-		internal static void Refresh(GameObject g, bool deep)
+		internal static void Refresh(GameObject g)
 		{
-			if (!deep) RefreshOne(g);
-			else foreach (var x in g.Tree(false, true).ToList()) RefreshOne(x);
+			foreach (var x in g.Tree(false, true).ToList()) RefreshOne(x);
 		}
 		static void RefreshOne(GameObject g)
 		{
-			if (building) { if (deferredSet.Add(g)) deferred.Add(g); return; }
 			foreach (var c in g.components.ToArray()) RefreshComponent(c);
 		}
 		internal static void RefreshComponent(Component c)

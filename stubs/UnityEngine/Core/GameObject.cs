@@ -55,7 +55,7 @@ namespace UnityEngine
 		{
 			if (active == value) return;
 			active = value;
-			Engine.Refresh(this, true);
+			Engine.Refresh(this);
 		}
 
 		internal void Attach(Component c)
@@ -96,11 +96,7 @@ namespace UnityEngine
 			foreach (var k in _transform.kids.ToArray())
 				foreach (var g in k.go.Tree(false, includeInactive)) yield return g;
 		}
-		static T First<T>(IEnumerable<GameObject> gos)
-		{
-			foreach (var g in gos) foreach (var c in g.components) if (c is T t) return t;
-			return default(T);
-		}
+		static T First<T>(IEnumerable<GameObject> gos) { return (T)(object)FirstOf(typeof(T), gos); }
 		static T[] All<T>(IEnumerable<GameObject> gos)
 		{
 			var l = new List<T>();

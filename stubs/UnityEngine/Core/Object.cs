@@ -41,13 +41,13 @@ namespace UnityEngine
 		public static Object FindObjectOfType(Type type) { foreach (var o in Engine.Live(type)) return o; return null; }
 		public static T[] FindObjectsOfType<T>() where T : Object { return new List<Object>(Engine.Live(typeof(T))).ConvertAll(o => (T)o).ToArray(); }
 
-		public static Object Instantiate(Object original) { return Clone(original, null, false, default, default, true); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation, true); }
+		public static Object Instantiate(Object original) { return Clone(original, false, default, default); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, true, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
 
 		// Copies the whole hierarchy, then wakes it (or defers the waking while a scene is being built).
-		static Object Clone(Object original, Transform parent, bool pose, Vector3 pos, Quaternion rot, bool worldStays)
+		static Object Clone(Object original, bool pose, Vector3 pos, Quaternion rot)
 		{
 			var src = original as GameObject ?? (original as Component)?.gameObject;
 			if (src is null)
@@ -67,10 +67,9 @@ namespace UnityEngine
 				}
 			copy.name = src.name + "(Clone)";
 			var t = copy.transform;
-			if (!pose && worldStays) { t.position = src.transform.position; t.rotation = src.transform.rotation; }
-			if (!(parent is null)) t.SetParent(parent, !pose && worldStays);
-			if (pose) { t.position = pos; t.rotation = rot; }
-			Engine.Refresh(copy, true);
+			t.position = pose ? pos : src.transform.position;
+			t.rotation = pose ? rot : src.transform.rotation;
+			Engine.Refresh(copy);
 			return map[original];
 		}
 

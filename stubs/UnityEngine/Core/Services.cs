@@ -174,7 +174,7 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		internal static string[] names = new string[32];
+		internal static string[] names;
 		static LayerMask() { Reset(); }
 		internal static void Reset()
 		{

@@ -48,7 +48,7 @@ namespace UnityEngine
 				rotation = wr;
 				ls = p is null ? ws : Div(ws, p.lossyScale);
 			}
-			if (wasActive != go.activeInHierarchy) Engine.Refresh(go, true);
+			if (wasActive != go.activeInHierarchy) Engine.Refresh(go);
 		}
 
 		// Hands this transform's place (pose, parent, children) to t, which replaces it on the object.

@@ -1,13 +1,10 @@
 // Plain stand-in for Unity's legacy Animation (clips with a name, a length and events; no curves are
 // evaluated) and for the Animator, which only keeps the triggers it is given.
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Loop = 2, ClampForever = 8 }
-
 	public enum PlayMode { StopSameLayer = 0 }
 
 	public class AnimationEvent
@@ -24,14 +21,7 @@ namespace UnityEngine
 	{
 		// Read-only in Unity, where the curves give it; set by whoever builds the clip here.
 		public float length;
-		public WrapMode wrapMode;
-		List<AnimationEvent> _events = new List<AnimationEvent>();
-
-		public AnimationEvent[] events
-		{
-			get { return _events.ToArray(); }
-			set { _events = new List<AnimationEvent>(value); }
-		}
+		internal List<AnimationEvent> _events = new List<AnimationEvent>();
 
 		public void AddEvent(AnimationEvent evt)
 		{
@@ -46,18 +36,16 @@ namespace UnityEngine
 		public float time;
 		public float speed = 1f;
 		public bool enabled;
-		public WrapMode wrapMode;
 		// Clip time up to which events have fired; below zero when the clip starts over.
 		internal float fired = -1f;
 
 		public float length { get { return clip.length; } }
 	}
 
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
 		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 		List<AnimationClip> _clips = new List<AnimationClip>();
 		List<string> _names = new List<string>();
 		[System.NonSerialized]
@@ -91,27 +79,8 @@ namespace UnityEngine
 			AnimationState st = new AnimationState();
 			st.clip = c;
 			st.name = name;
-			st.wrapMode = c.wrapMode != WrapMode.Default ? c.wrapMode : wrapMode;
 			_states.Add(st);
 			return st;
-		}
-
-		List<AnimationState> States()
-		{
-			foreach (string n in _names)
-			{
-				State(n);
-			}
-			if (clip != null)
-			{
-				State(clip.name);
-			}
-			return new List<AnimationState>(_states);
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return States().GetEnumerator();
 		}
 
 		public void AddClip(AnimationClip clip, string newName)
@@ -134,7 +103,7 @@ namespace UnityEngine
 				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
 				return false;
 			}
-			foreach (AnimationState s in States())
+			foreach (AnimationState s in _states)
 			{
 				if (s != st)
 				{
@@ -159,7 +128,7 @@ namespace UnityEngine
 
 		public void Stop()
 		{
-			foreach (AnimationState s in States())
+			foreach (AnimationState s in _states)
 			{
 				Halt(s);
 			}
@@ -167,7 +136,7 @@ namespace UnityEngine
 
 		public void Rewind()
 		{
-			foreach (AnimationState s in States())
+			foreach (AnimationState s in _states)
 			{
 				s.time = 0f;
 				s.fired = -1f;
@@ -184,7 +153,7 @@ namespace UnityEngine
 
 		void Update()
 		{
-			foreach (AnimationState s in States())
+			foreach (AnimationState s in _states.ToArray())
 			{
 				if (!s.enabled)
 				{
@@ -195,18 +164,6 @@ namespace UnityEngine
 				if (s.time < len)
 				{
 					Fire(s, s.time);
-				}
-				else if (s.wrapMode == WrapMode.Loop && len > 0f)
-				{
-					Fire(s, len);
-					s.time %= len;
-					s.fired = -1f;
-					Fire(s, s.time);
-				}
-				else if (s.wrapMode == WrapMode.ClampForever)
-				{
-					s.time = len;
-					Fire(s, len);
 				}
 				else
 				{
@@ -220,7 +177,7 @@ namespace UnityEngine
 		{
 			float from = s.fired;
 			s.fired = upTo;
-			foreach (AnimationEvent e in s.clip.events)
+			foreach (AnimationEvent e in s.clip._events)
 			{
 				if (e.time > from && e.time <= upTo && this)
 				{
@@ -235,20 +192,12 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
 			{
-				for (System.Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				MethodInfo m = Engine.FindMethod(b.GetType(), e.functionName);
+				if (m != null)
 				{
-					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					{
-						ParameterInfo[] p = m.GetParameters();
-						if (m.Name != e.functionName || p.Length > 1)
-						{
-							continue;
-						}
-						m.Invoke(b, p.Length == 0 ? null : new object[] { Argument(p[0].ParameterType, e) });
-						goto next;
-					}
+					ParameterInfo[] p = m.GetParameters();
+					m.Invoke(b, p.Length == 0 ? null : new object[] { Argument(p[0].ParameterType, e) });
 				}
-				next:;
 			}
 		}
 

@@ -29,9 +29,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (Camera c in FindObjectsOfType<Camera>())
+				foreach (Camera c in Engine.Live(typeof(Camera)))
 				{
-					if (c.enabled && c.gameObject.activeInHierarchy && c.CompareTag("MainCamera"))
+					if (c.enabled && c.CompareTag("MainCamera"))
 					{
 						return c;
 					}

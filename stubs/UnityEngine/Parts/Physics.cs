@@ -33,32 +33,41 @@ namespace UnityEngine
 			return Mathf.Abs(Vector3.Dot(x, l)) * e.x + Mathf.Abs(Vector3.Dot(y, l)) * e.y + Mathf.Abs(Vector3.Dot(z, l)) * e.z;
 		}
 
-		// Separating axis test of two boxes; touching counts as overlapping.
+		public Vector3 Axis(int i)
+		{
+			return i == 0 ? x : i == 1 ? y : z;
+		}
+
+		public float Half(int i)
+		{
+			return i == 0 ? e.x : i == 1 ? e.y : e.z;
+		}
+
+		// Separating axis test of two boxes (face axes, then edge cross products); touching counts as overlapping.
 		public bool Overlaps(Box b)
 		{
-			Vector3[] a = { x, y, z }, o = { b.x, b.y, b.z };
 			Vector3 d = b.c - c;
-			List<Vector3> axes = new List<Vector3>(a);
-			axes.AddRange(o);
-			foreach (Vector3 i in a)
+			for (int i = 0; i < 6; i++)
 			{
-				foreach (Vector3 j in o)
+				if (Apart(b, d, i < 3 ? Axis(i) : b.Axis(i - 3)))
 				{
-					Vector3 k = Vector3.Cross(i, j);
-					if (k.sqrMagnitude > 1e-8f)
-					{
-						axes.Add(k);
-					}
+					return false;
 				}
 			}
-			foreach (Vector3 l in axes)
+			for (int i = 0; i < 9; i++)
 			{
-				if (Mathf.Abs(Vector3.Dot(d, l)) > Project(l) + b.Project(l) + 1e-5f)
+				Vector3 k = Vector3.Cross(Axis(i / 3), b.Axis(i % 3));
+				if (k.sqrMagnitude > 1e-8f && Apart(b, d, k))
 				{
 					return false;
 				}
 			}
 			return true;
+		}
+
+		bool Apart(Box b, Vector3 d, Vector3 l)
+		{
+			return Mathf.Abs(Vector3.Dot(d, l)) > Project(l) + b.Project(l) + 1e-5f;
 		}
 
 		public Vector3 Closest(Vector3 p)
@@ -203,10 +212,11 @@ namespace UnityEngine
 			swept.e.y = (high - low) * 0.5f;
 
 			List<Collider> live = Physics.Live();
+			live.RemoveAll(Own);
 			float best = float.NegativeInfinity;
 			foreach (Collider c in live)
 			{
-				if (c.isTrigger || Own(c))
+				if (c.isTrigger)
 				{
 					continue;
 				}
@@ -229,7 +239,7 @@ namespace UnityEngine
 			List<Collider> inside = new List<Collider>();
 			foreach (Collider c in live)
 			{
-				if (c.isTrigger && !Own(c) && now.Overlaps(c.WorldBox()))
+				if (c.isTrigger && now.Overlaps(c.WorldBox()))
 				{
 					inside.Add(c);
 				}
@@ -239,14 +249,14 @@ namespace UnityEngine
 			foreach (Collider c in before)
 			{
 				// A trigger switched off or destroyed meanwhile gets no exit, as in Unity.
-				if (!inside.Contains(c) && Physics.IsLive(c) && this)
+				if (!inside.Contains(c) && Physics.IsLive(c))
 				{
 					Touch("OnTriggerExit", c);
 				}
 			}
 			foreach (Collider c in inside)
 			{
-				if (!before.Contains(c) && Physics.IsLive(c) && this)
+				if (!before.Contains(c))
 				{
 					Touch("OnTriggerEnter", c);
 				}
@@ -312,9 +322,9 @@ namespace UnityEngine
 		internal static List<Collider> Live()
 		{
 			List<Collider> list = new List<Collider>();
-			foreach (Collider c in Object.FindObjectsOfType<Collider>())
+			foreach (Collider c in Engine.Live(typeof(Collider)))
 			{
-				if (IsLive(c))
+				if (c.enabled)
 				{
 					list.Add(c);
 				}
@@ -353,22 +363,20 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			Box b = c.WorldBox();
-			Vector3[] axes = { b.x, b.y, b.z };
-			float[] ext = { b.e.x, b.e.y, b.e.z };
 			Vector3 rel = ray.origin - b.c;
 			float tMin = float.NegativeInfinity, tMax = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++)
 			{
-				float o = Vector3.Dot(rel, axes[i]), d = Vector3.Dot(ray.direction, axes[i]);
+				float o = Vector3.Dot(rel, b.Axis(i)), d = Vector3.Dot(ray.direction, b.Axis(i)), ext = b.Half(i);
 				if (Mathf.Abs(d) < 1e-9f)
 				{
-					if (Mathf.Abs(o) > ext[i])
+					if (Mathf.Abs(o) > ext)
 					{
 						return false;
 					}
 					continue;
 				}
-				float t1 = (-ext[i] - o) / d, t2 = (ext[i] - o) / d;
+				float t1 = (-ext - o) / d, t2 = (ext - o) / d;
 				if (Mathf.Min(t1, t2) > tMin)
 				{
 					tMin = Mathf.Min(t1, t2);

@@ -123,7 +123,7 @@ namespace UnityEngine.UI
 
 		public RectTransform rectTransform
 		{
-			get { return (transform as RectTransform) ?? GetComponent<RectTransform>(); }
+			get { return transform as RectTransform; }
 		}
 	}
 
