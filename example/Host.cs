@@ -102,8 +102,8 @@ public static class Host
 		{
 			var p = character.transform.position;
 			var velocity = character.GetComponent<CharacterController>().velocity;
-			s.AppendFormat(CultureInfo.InvariantCulture, "character {0} at ({1:0.0}, {2:0.0}, {3:0.0}), {4}, {5}",
-				character.Alive ? "alive" : "dead", p.x, p.y, p.z,
+			s.AppendFormat(CultureInfo.InvariantCulture, "character {0}, {1}, at ({2:0.0}, {3:0.0}, {4:0.0}), {5}, {6}",
+				game.currentCharUnlockable.name, character.Alive ? "running" : "not running", p.x, p.y, p.z,
 				velocity.x > 0.01f ? "heading right" : velocity.x < -0.01f ? "heading left" : "standing",
 				Segments(character.GetComponent<CharLifeCheck>().LastKnownSegment ?? SegmentUnder(p)));
 			s.AppendLine();

@@ -12,12 +12,13 @@ public class Character : MonoBehaviour
 	/// </summary>
 	public GameObject aboveHead;
 
+	/// <summary>
+	/// True from BeginRun until the character's death: a character waiting for its run is not running.
+	/// </summary>
 	public bool Alive { get; private set; }
 
 	void Awake()
 	{
-		Alive = true;
-
 		CharDeath.OnDeath += HandleDeath;
 		CharController.OnNewDistance += HandleNewDistance;
 		CharController.OnJump += HandleJump;
@@ -34,6 +35,7 @@ public class Character : MonoBehaviour
 
 	public void BeginRun()
 	{
+		Alive = true;
 		GetComponent<CharController>().StartRunning();
 		GetComponentInChildren<CharAnimator>().PlayRun();
 		MonoSingleton<SoundManager>.Instance.PlayStartSound();

@@ -9,7 +9,7 @@ public class LaunchTests : GameTest
 		string look = Run("look");
 		Assert.Contains("TutorialView", look);
 		Assert.Contains(Find<TutorialManager>().firstMessage.Replace("\n", " / "), look);
-		Assert.Contains("character alive", look);
+		Assert.Contains("character Fox, not running", look);
 		Assert.True(LevelBuilder.Instance.SegmentCount > 3);
 		Assert.Equal("Fox", GameManager.Instance.currentCharUnlockable.name);
 	}

@@ -131,7 +131,7 @@ public class LevelTests : GameTest
 		Launch();
 		Run("click StartButton", "wait 10", "click PlayAgainButton", "wait 0.5");
 		Assert.True(ViewOpen<PreGameView>());
-		Assert.True(Char.Alive);
+		Assert.False(Char.Alive);
 		Assert.Equal(Vector3.zero, Char.transform.position);
 		Assert.Equal("Start Segment", Segments()[0].name);
 		Assert.True(LevelBuilder.Instance.SegmentCount > 3);

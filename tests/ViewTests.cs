@@ -39,7 +39,11 @@ public class ViewTests : GameTest
 	public void PauseCountsDownAndResumes()
 	{
 		Launch();
-		Run("click StartButton", "wait 1", "pause");
+		Run("pause", "resume");
+		Assert.False(ViewOpen<PauseView>());
+		Run("click StartButton", "wait 1");
+		Assert.True(GameManager.Instance.GameRunning && Time.timeScale == 1f);
+		Run("pause");
 		Assert.True(ViewOpen<PauseView>() && ViewOpen<HUDView>());
 		Assert.Equal(0f, Time.timeScale);
 		Run("click PlayButton", "wait 0.3");
