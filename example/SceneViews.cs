@@ -214,7 +214,7 @@ public static partial class Scenes
 		claw.registerForInput = true;
 		claw.clawMachine = clawMachine;
 		claw.balanceLabel = Label(claw.transform, "Balance");
-		Btn(claw.transform, "BackButton", back);
+		claw.backButton = Btn(claw.transform, "BackButton", back);
 
 		// Collection: browse with previous/next; the select button's text says what it does.
 		var collection = View<CollectionView>();

@@ -3,19 +3,27 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Shows the claw machine through the zoomed-in UI camera and hands the view's input to the
-/// machine (the view needs registerForInput). Hiding puts both back.
+/// machine (the view needs registerForInput). Hiding puts both back. The back button is hidden
+/// while a paid play is under way.
 /// </summary>
 public class ClawMachineView : BaseView {
 
 	public ClawMachine clawMachine;
 	public Text balanceLabel;
+	public Button backButton;
 
 	void Start () {
 		GemManager.OnGemsChange += HandleOnGemsChange;
+		ClawMachine.OnMachineStartPlaying += HandleOnMachineStartPlaying;
 	}
 
 	void OnDestroy () {
 		GemManager.OnGemsChange -= HandleOnGemsChange;
+		ClawMachine.OnMachineStartPlaying -= HandleOnMachineStartPlaying;
+	}
+
+	void HandleOnMachineStartPlaying () {
+		backButton.gameObject.SetActive(false);
 	}
 
 	void HandleOnGemsChange (int amount) {
@@ -28,6 +36,7 @@ public class ClawMachineView : BaseView {
 
 	public override void Show () {
 		balanceLabel.text = GemManager.Instance.Gems.ToString();
+		backButton.gameObject.SetActive(true);
 
 		clawMachine.gameObject.SetActive(true);
 		clawMachine.Reset();

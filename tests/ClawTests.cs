@@ -47,7 +47,8 @@ public class ClawTests : GameTest
 
 		PressPlayButton(machine);
 		Assert.Equal(150, GemManager.Instance.Gems);
-		Run("wait 7");
+		Assert.Equal("no active button BackButton", Run("wait 0.5", "click BackButton"));
+		Run("wait 6.5");
 
 		var box = machine.claw.AttachedBox;
 		Assert.Equal("MysteryBox", box.tag);
@@ -58,6 +59,9 @@ public class ClawTests : GameTest
 		Assert.True(won.Unlocked);
 		Assert.Equal(owned.Contains(won) ? "Already yours!" : "New character!", view.titleText.text);
 		Assert.Equal(plays + 1, Stats.Get(Stats.CLAWMACHINE_PLAY_COUNT));
+		Assert.Equal(150, GemManager.Instance.Gems);
+		Run("click CloseButton", "click ClawMachineButton", "wait 1");
+		Assert.True(ViewOpen<ClawMachineView>() && Find<ClawMachineView>().backButton.gameObject.activeInHierarchy);
 	}
 
 	[Fact]
