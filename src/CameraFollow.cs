@@ -63,6 +63,7 @@ public class CameraFollow : MonoBehaviour {
 	{
 		// Each run starts from the camera's initial position.
 		_transform.position = _originalPosition;
+		_lastPosition = _originalPosition;
 		SetTarget(MonoSingleton<GameManager>.Instance.character.transform);
 	}
 

@@ -40,4 +40,38 @@ public class PresentationTests : GameTest
 		Run("wait 0.5");
 		Assert.Contains(Find<GameOverView>().GetComponent<AudioSource>().played, c => c.name == "GameOverBanner");
 	}
+
+	[Fact]
+	public void AfterPlayAgainTheCloudsMoveByTheParallaxFactorAloneAndStayInView()
+	{
+		Launch();
+		Run("click StartButton");
+		for (int i = 0; i < 60 && !ViewOpen<GameOverView>(); i++) Run("wait 0.5");
+		var camera = Camera.main.transform;
+		var layer = Find<ParallaxSpawn>().parallaxLayer;
+		var clouds = new System.Collections.Generic.List<Transform>();
+		float[] startX = null;
+		float cameraX = 0f;
+		// Subscribed after the sky and the camera: the new game's clouds as they are placed.
+		System.Action placed = () =>
+		{
+			clouds = layer.transform.Cast<Transform>().Where(cloud => !clouds.Contains(cloud)).ToList();
+			startX = clouds.Select(cloud => cloud.localPosition.x).ToArray();
+			cameraX = camera.position.x;
+		};
+		GameManager.OnGameReady += placed;
+		clouds = layer.transform.Cast<Transform>().ToList();
+		Run("click PlayAgainButton", "wait 0.5", "click StartButton", "wait 1.5");
+		GameManager.OnGameReady -= placed;
+
+		Assert.NotEmpty(clouds);
+		Assert.NotEqual(cameraX, camera.position.x);
+		float halfWidth = Camera.main.orthographicSize * Screen.width / Screen.height;
+		for (int i = 0; i < clouds.Count; i++)
+		{
+			if (clouds[i] == null) continue;
+			Assert.Equal(startX[i] + (camera.position.x - cameraX) * layer.cameraFollowAmount.x, clouds[i].localPosition.x, 3);
+			Assert.InRange(clouds[i].localPosition.x, -halfWidth, halfWidth);
+		}
+	}
 }
