@@ -108,10 +108,6 @@ public class ViewTests : GameTest
 				UIManager.OpenView(typeof(GameOverView));
 			return Text("CharacterName");
 		};
-		offer();
-		Run("click BuyCharacterButton");
-		Assert.StartsWith("Purchase could not be made", Text("Message"));
-		Run("click OkButton");
 		string name = offer();
 		Prime31.BillingStandIn.PurchasesSucceed = true;
 		Run("click BuyCharacterButton", "wait 0.1");
@@ -121,6 +117,11 @@ public class ViewTests : GameTest
 		Launch();
 		Assert.True(CollectionManager.Instance.GetAllUnlockables().Find(u => u.name == name).Unlocked);
 		Assert.False(ViewOpen<CharacterUnlockView>());
+		Prime31.BillingStandIn.PurchasesSucceed = false;
+		banner = GameOver(1).banner;
+		offer();
+		Run("click BuyCharacterButton");
+		Assert.StartsWith("Purchase could not be made", Text("Message"));
 	}
 
 	[Fact]

@@ -2,7 +2,8 @@
 // GoogleSkuInfo, GooglePurchase) and its cross-platform IAP layer (IAP, IAPProduct).
 // Billing is supported; the inventory lists each requested product without a price (the store's price list can't
 // be had) and the purchases still owned. Purchases answer unpaid (purchaseFailedEvent, code 3) unless a test sets
-// BillingStandIn.PurchasesSucceed. Events fire at once, inside the call that causes them.
+// BillingStandIn.PurchasesSucceed. A purchase's result (its event, then its completion) arrives on the next frame,
+// as a store's answer comes after its purchase dialog; the other events fire inside the call that causes them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -102,22 +103,26 @@ namespace Prime31
 			return infos;
 		}
 
-		// Returns null on success, else the error.
-		internal static string Purchase(string sku, string payload)
+		// The result arrives on the next frame: the event, then the completion (true, or false with the error).
+		internal static void Purchase(string sku, string payload, Action<bool, string> completionHandler)
 		{
-			if (!BillingStandIn.PurchasesSucceed)
+			Engine.nextFrame.Add(() =>
 			{
-				const string error = "purchase not made: billing unavailable (the stand-in store is unpaid)";
-				Debug.Log("[Billing] " + sku + ": " + error);
-				purchaseFailedEvent?.Invoke(error, 3);
-				return error;
-			}
-			GooglePurchase purchase = BillingStandIn.Owned.Find(p => p.productId == sku);
-			if (purchase == null)
-				BillingStandIn.Owned.Add(purchase = BillingStandIn.NewPurchase(sku, payload));
-			Debug.Log("[Billing] purchased " + sku);
-			purchaseSucceededEvent?.Invoke(purchase);
-			return null;
+				if (!BillingStandIn.PurchasesSucceed)
+				{
+					const string error = "purchase not made: billing unavailable (the stand-in store is unpaid)";
+					Debug.Log("[Billing] " + sku + ": " + error);
+					purchaseFailedEvent?.Invoke(error, 3);
+					completionHandler?.Invoke(false, error);
+					return;
+				}
+				GooglePurchase purchase = BillingStandIn.Owned.Find(p => p.productId == sku);
+				if (purchase == null)
+					BillingStandIn.Owned.Add(purchase = BillingStandIn.NewPurchase(sku, payload));
+				Debug.Log("[Billing] purchased " + sku);
+				purchaseSucceededEvent?.Invoke(purchase);
+				completionHandler?.Invoke(true, null);
+			});
 		}
 
 		internal static void Consume(string sku)
@@ -166,14 +171,12 @@ namespace Prime31
 
 		public static void purchaseConsumableProduct(string productId, Action<bool, string> completionHandler)
 		{
-			string error = GoogleIABManager.Purchase(productId, "consume");
-			completionHandler?.Invoke(error == null, error);
+			GoogleIABManager.Purchase(productId, "consume", completionHandler);
 		}
 
 		public static void purchaseNonconsumableProduct(string productId, Action<bool, string> completionHandler)
 		{
-			string error = GoogleIABManager.Purchase(productId, "");
-			completionHandler?.Invoke(error == null, error);
+			GoogleIABManager.Purchase(productId, "", completionHandler);
 		}
 	}
 }

@@ -24,6 +24,8 @@ namespace UnityEngine
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<(Object obj, double due)> destroyQueue = new List<(Object, double)>();
 		internal static readonly List<(string name, bool additive)> loads = new List<(string, bool)>();
+		// Plug-in callbacks that arrive on the next frame, before Start and Update.
+		internal static readonly List<Action> nextFrame = new List<Action>();
 		internal static long tick;
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<GameObject> deferred = new List<GameObject>();
@@ -44,7 +46,7 @@ namespace UnityEngine
 			foreach (var g in objects) g.destroyed = true;
 			foreach (var c in components) c.destroyed = true;
 			Physics.pendingTriggers.Clear();
-			objects.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); loads.Clear();
+			objects.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); loads.Clear(); nextFrame.Clear();
 			scenes.Clear(); deferred.Clear(); deferredSet.Clear(); Exceptions.Clear();
 			building = false;
 			HasQuit = false;
@@ -99,10 +101,13 @@ namespace UnityEngine
 			for (int i = Mathf.RoundToInt(seconds * 60f); i > 0 && !HasQuit; i--) Frame();
 		}
 
-		/// <summary>One frame of 1/60 s: Start, Update, Invoke, coroutines, LateUpdate, destruction, end of frame, scene loads.</summary>
+		/// <summary>One frame of 1/60 s: plug-in callbacks, Start, Update, Invoke, coroutines, LateUpdate, destruction, end of frame, scene loads.</summary>
 		public static void Frame()
 		{
 			Time.Advance();
+			var callbacks = nextFrame.ToArray();
+			nextFrame.Clear();
+			foreach (var callback in callbacks) callback();
 			for (int i = 0; i < components.Count; i++)
 			{
 				var c = components[i];
