@@ -222,6 +222,7 @@ public static partial class Scenes
 		collection.modelSpot = ModelSpot(c);
 		collection.nameText = Label(c, "Name");
 		collection.descriptionText = Label(c, "Description");
+		collection.rareMark = Panel(c, "RarePanel", "Rare!");
 		collection.selectButton = Btn(c, "SelectButton", collection.OnSelectButtonPress);
 		collection.selectButtonText = Label(collection.selectButton.transform, "SelectButtonText");
 		Btn(c, "PreviousButton", collection.OnPreviousButtonPress);

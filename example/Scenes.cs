@@ -105,7 +105,8 @@ public static partial class Scenes
 			id = id, name = name, unlockRequirement = requirement, biome = biome, lighting = lighting, propSet = propSet,
 			showClouds = showClouds, modelPrefab = Model(name),
 			lockedDescription = "Locked: " + (requirement == UnlockRequirement.FacebookLike ? "like us for the code"
-				: requirement == UnlockRequirement.UnlockThroughPlay ? "keep playing" : "win it in the claw machine or buy it"),
+				: requirement == UnlockRequirement.UnlockThroughPlay ? "keep playing"
+				: requirement == UnlockRequirement.PayToUnlock ? "buy it" : "win it in the claw machine or buy it"),
 			unlockedDescription = name + " is ready to run.",
 		};
 	}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Browses the whole collection. The select button picks an unlocked character for the next
-/// game, or leads a locked one to its way of unlocking.
+/// game, or leads a locked one to its way of unlocking. Rare items show the rare mark.
 /// </summary>
 public class CollectionView : BaseView {
 
@@ -13,6 +13,7 @@ public class CollectionView : BaseView {
 	public Text descriptionText;
 	public Text selectButtonText;
 	public Button selectButton;
+	public GameObject rareMark;
 
 	private int _index;
 	private GameObject _model;
@@ -53,6 +54,7 @@ public class CollectionView : BaseView {
 
 		nameText.text = item.name;
 		descriptionText.text = item.Description;
+		rareMark.SetActive(collectionManager.IsRare(item));
 
 		if (_model != null) {
 			Destroy(_model);

@@ -131,6 +131,7 @@ public class ViewTests : GameTest
 		GameOver(1);
 		Run("click CollectionButton");
 		Assert.Equal("Selected", Text("SelectButtonText"));
+		Assert.Null(Text("RareTitle"));
 		Run("click NextButton");
 		Assert.Equal("Random", Text("Name"));
 		Run("click SelectButton");
@@ -138,7 +139,10 @@ public class ViewTests : GameTest
 		Assert.Equal("random", CollectionManager.Instance.CurrentCharUnlockable.id);
 		Assert.True(GameManager.Instance.currentCharUnlockable.isPlayable && GameManager.Instance.currentCharUnlockable.id != "random");
 		GameOver(1);
-		Run("click CollectionButton", "click PreviousButton", "click PreviousButton");
+		Run("click CollectionButton", "click PreviousButton", "click PreviousButton", "click PreviousButton");
+		Assert.Equal("Disco Bear", Text("Name"));
+		Assert.Equal("Rare!", Text("RareTitle"));
+		Run("click NextButton");
 		Assert.Equal("Gem Multiplier", Text("Name"));
 		Run("click SelectButton");
 		Assert.Equal("Get Gems <color=teal>3x</color> faster!\nBonus <color=magenta>1000</color> gems!", Text("Description"));
