@@ -18,13 +18,6 @@ public class ClawTests : GameTest
 		Launch();
 	}
 
-	void PlayToGameOver()
-	{
-		Run("click StartButton");
-		for (int i = 0; i < 60 && !ViewOpen<GameOverView>(); i++) Run("wait 0.5");
-		Assert.True(ViewOpen<GameOverView>());
-	}
-
 	void PressPlayButton(ClawMachine machine)
 	{
 		var p = InputManager.Instance.uiCamera3D.WorldToScreenPoint(machine.playButton.transform.position);

@@ -31,6 +31,14 @@ public abstract class GameTest : IDisposable
 		Run("wait 4.5");
 	}
 
+	/// <summary>Starts a run and plays until the game-over view opens.</summary>
+	protected void PlayToGameOver()
+	{
+		Run("click StartButton");
+		for (int i = 0; i < 60 && !ViewOpen<GameOverView>(); i++) Run("wait 0.5");
+		Assert.True(ViewOpen<GameOverView>());
+	}
+
 	/// <summary>Runs commands as typed into the example; returns the last one's output.</summary>
 	protected string Run(params string[] commands)
 	{

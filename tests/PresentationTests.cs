@@ -45,8 +45,7 @@ public class PresentationTests : GameTest
 	public void AfterPlayAgainTheCloudsMoveByTheParallaxFactorAloneAndStayInView()
 	{
 		Launch();
-		Run("click StartButton");
-		for (int i = 0; i < 60 && !ViewOpen<GameOverView>(); i++) Run("wait 0.5");
+		PlayToGameOver();
 		var camera = Camera.main.transform;
 		var layer = Find<ParallaxSpawn>().parallaxLayer;
 		var clouds = new System.Collections.Generic.List<Transform>();
