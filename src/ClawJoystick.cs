@@ -34,12 +34,12 @@ public class ClawJoystick : MonoBehaviour
 
     public void MoveLeft()
     {
-        _targetRotation = Quaternion.Euler(_targetRotation.eulerAngles.x, _targetRotation.eulerAngles.y + rotationDelta, _targetRotation.eulerAngles.z);
+        _targetRotation = Quaternion.Euler(_targetRotation.eulerAngles.x, _originalRotation.eulerAngles.y + rotationDelta, _targetRotation.eulerAngles.z);
     }
 
     public void MoveRight()
     {
-        _targetRotation = Quaternion.Euler(_targetRotation.eulerAngles.x, _targetRotation.eulerAngles.y - rotationDelta, _targetRotation.eulerAngles.z);
+        _targetRotation = Quaternion.Euler(_targetRotation.eulerAngles.x, _originalRotation.eulerAngles.y - rotationDelta, _targetRotation.eulerAngles.z);
     }
 
     public void StopMoving()

@@ -42,7 +42,7 @@ public class GemShooter : MonoBehaviour
 	{
 		float xForceAngle = UnityEngine.Random.Range(-angleVariation / 2f, angleVariation / 2f);
 		Vector3 direction = _transform.forward;
-		direction.x += xForceAngle;
+		direction.x += Mathf.Tan(xForceAngle * Mathf.Deg2Rad);
 
 		GameObject gem = _gameObject.AddChild(gemPrefab, false, "Pool");
 		Rigidbody gemBody = gem.GetComponent<Rigidbody>();

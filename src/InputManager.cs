@@ -6,6 +6,7 @@ public class InputManager : MonoSingleton<InputManager>
 	public Camera uiCamera3D;
 
 	IInputHandler _currenHandler;
+	IInputHandler _pendingHandler;
 	Vector2 _tapBeginPos;
 	bool _dragging = false;
 	public int dragThreshold = 40;
@@ -13,6 +14,7 @@ public class InputManager : MonoSingleton<InputManager>
 
 	public void Register(IInputHandler handler)
 	{
+		_pendingHandler = handler;
 		StartCoroutine(RegisterHandler(handler));
 	}
 
@@ -22,13 +24,21 @@ public class InputManager : MonoSingleton<InputManager>
 		{
 			_currenHandler = null;
 		}
+		if (_pendingHandler == handler)
+		{
+			_pendingHandler = null;
+		}
 	}
 
 	IEnumerator RegisterHandler(IInputHandler handler)
 	{
 		yield return new WaitForEndOfFrame();
 
-		_currenHandler = handler;
+		// A handler unregistered, or replaced by a later Register, during the wait is not installed.
+		if (_pendingHandler == handler)
+		{
+			_currenHandler = handler;
+		}
 	}
 
 	void Update()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -60,7 +61,7 @@ public class ScreenshotCamera : MonoSingleton<ScreenshotCamera>
 
 	void SetupCharacter(GameObject prefab)
 	{
-		foreach (Transform child in characterSpot)
+		foreach (Transform child in characterSpot.Cast<Transform>().ToArray())
 		{
 			if (child != characterSpot)
 			{

@@ -35,6 +35,7 @@ public class SpeechBubble : MonoBehaviour {
 				// the object switches off.
 				Invoke("Hide", _animation["SpeechBubbleHide"].length);
 			}
+			else Hide();
 		}
 		else Hide();
 	}

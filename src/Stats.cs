@@ -19,7 +19,9 @@ public class Stats : MonoBehaviour, IPersistable
     {
         Persistence.Register(this, Persistence.Priority.Normal);
 
+#if UNITY_EDITOR || DEVELOPMENT_BUILD
 		TestAnalytics();
+#endif
     }
 
 	void TestAnalytics()
