@@ -72,7 +72,7 @@ public static class Extensions
 		}
 		else
 		{
-			child = ((GameObject)UnityEngine.Object.Instantiate(prefab)).transform;
+			child = UnityEngine.Object.Instantiate(prefab).transform;
 			child.parent = parent.transform;
 		}
 

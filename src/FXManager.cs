@@ -52,7 +52,7 @@ public class FXManager : MonoSingleton<FXManager>
 		else
 		{
 
-			fxObject = Instantiate(fx, localPostition, Quaternion.identity) as GameObject;
+			fxObject = Instantiate(fx, localPostition, Quaternion.identity);
 			fxObject.transform.parent = Instance.fxParent.transform;
 		}
 

@@ -12,7 +12,7 @@ public class PlayerSpawnManager : MonoSingleton<PlayerSpawnManager>
 			character = CollectionManager.Instance.FirstCharacter;
 		}
 
-		GameObject _playerObject = Instantiate(playerPrefab, spawnPoint.position, Quaternion.identity) as GameObject;
+		GameObject _playerObject = Instantiate(playerPrefab, spawnPoint.position, Quaternion.identity);
 		_playerObject.AddChild(character.modelPrefab);
 
 		return _playerObject.GetComponent<Character>();
