@@ -39,7 +39,7 @@ public class FXManager : MonoSingleton<FXManager>
 		InstantiateAndPlayFX(fx, null, worldPosition, selfDestroy);
 	}
 	
-	private static void InstantiateAndPlayFX(GameObject fx, GameObject parent, Vector3 localPostition, bool selfDestroy)
+	private static void InstantiateAndPlayFX(GameObject fx, GameObject parent, Vector3 worldPosition, bool selfDestroy)
 	{
 		if(fx == null)
 			return;
@@ -52,7 +52,7 @@ public class FXManager : MonoSingleton<FXManager>
 		else
 		{
 
-			fxObject = Instantiate(fx, localPostition, Quaternion.identity);
+			fxObject = Instantiate(fx, worldPosition, Quaternion.identity);
 			fxObject.transform.parent = Instance.fxParent.transform;
 		}
 

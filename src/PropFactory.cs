@@ -62,9 +62,9 @@ public class PropFactory : MonoSingleton<PropFactory> {
 	}
 
 	public int GetNumberOfActiveObjects(SegmentID id){
-		int nAny = 0;
+		int activeObjects = 0;
 
-		if(!_segmentIdActiveObjectsMap.TryGetValue(id,out nAny)){
+		if(!_segmentIdActiveObjectsMap.TryGetValue(id,out activeObjects)){
 			PropType propType = PropType.None;
 			switch(id){
 			case SegmentID.Segment_2x2:
@@ -73,10 +73,10 @@ public class PropFactory : MonoSingleton<PropFactory> {
 			}
 
 			if(propType != PropType.None){
-				nAny = GetPropModels(propType).Length;
+				activeObjects = GetPropModels(propType).Length;
 			}
 		}
-		return nAny;
+		return activeObjects;
 	}
 
 	private GameObject[] GetPropModels(PropType type){
